@@ -1,0 +1,18 @@
+/// <summary>
+/// Mirrors AtlasStates number for number, and saved fields hold only the integer.
+/// </summary>
+[System.Serializable]
+public enum AtlasChainsawStates {
+  Idle = 0,
+  ReadyToJump = 1,
+  AboutToJump = 2,
+  Jumping = 3,
+  Landed = 4,
+  ReadyToCharge = 5,
+  AboutToCharge = 6,
+  Charging = 7,
+  ReadyToGrab = 8,
+  Grabbing = 9,
+  Shooting = 10,
+  Dead = 11
+}

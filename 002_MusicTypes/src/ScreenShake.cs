@@ -1,0 +1,62 @@
+using UnityEngine;
+
+public class ScreenShake : MonoBehaviour {
+
+    public static ScreenShake screenshake;
+
+    float ShakeAmount;
+    float ShakeTimer;
+    float lastShakeTimer;
+
+    MenuLogic _menuLogic;
+
+    private void OnDestroy()
+    {
+        screenshake = null;
+    }
+    // Use this for initialization
+    void Start () {
+        _menuLogic = FindObjectOfType<MenuLogic>();
+    }
+	
+	// Update is called once per frame
+	void Update () {
+        if (ShakeTimer > 0 && !_menuLogic.isPaused)
+        {
+            if (Time.timeScale < 1.0f)
+            {
+                Rewired.ReInput.players.GetPlayer(0).SetVibration(0, 0f);
+                Rewired.ReInput.players.GetPlayer(1).SetVibration(0, 0f);
+                ShakeTimer -= Time.deltaTime;
+                return;
+            }
+
+            float vib = Mathf.Lerp(ShakeAmount*1.5f, 0, (lastShakeTimer - ShakeTimer) / lastShakeTimer);
+            Rewired.ReInput.players.GetPlayer(0).SetVibration(0, vib);
+            Rewired.ReInput.players.GetPlayer(1).SetVibration(0, vib);
+            Vector2 v2 = Random.insideUnitCircle * ShakeAmount;
+            transform.position = new Vector3(transform.position.x + v2.x, transform.position.y + v2.y, transform.position.z);
+            ShakeTimer -= Time.deltaTime;
+        }
+        else if (lastShakeTimer != 0f)
+        {
+            Rewired.ReInput.players.GetPlayer(0).SetVibration(0, 0f);
+            Rewired.ReInput.players.GetPlayer(1).SetVibration(0, 0f);
+            if (_menuLogic.isPaused == false)
+            {
+                lastShakeTimer = 0f;
+            }
+        }
+	}
+
+    public void CameraShake(float ShakePower, float ShakeDuration)
+    {
+        if (_menuLogic.isPaused)
+        {
+            return;
+        }
+        ShakeAmount = ShakePower;
+        ShakeTimer = ShakeDuration;
+        lastShakeTimer = ShakeDuration;
+    }
+}
