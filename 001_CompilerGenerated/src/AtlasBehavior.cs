@@ -503,7 +503,7 @@ public class AtlasBehavior : MonoBehaviour
 			((GameObject)gameObject).layer = 21;
 			sound.enabled = false;
 			_rigidbody.drag = 3;
-			if (miniBossTrap != null) miniBossTrap.SendMessage("Release");
+			if (miniBossTrap != null) miniBossTrap.SendMessage("ReleaseTrap");
 			destroyedPS.Play();
 			// Facing is forced to +x for the death sequence.
 			float r = -1f;

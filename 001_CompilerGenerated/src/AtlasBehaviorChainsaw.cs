@@ -448,7 +448,7 @@ public class AtlasBehaviorChainsaw : MonoBehaviour
 			return;
 		
 		_rigidbody.drag = 3;
-		miniBossTrap.SendMessage("Release");
+		miniBossTrap.SendMessage("ReleaseTrap");
 		destroyedPS.Play();
 		MusicBox.StopMusic();
 		var _scale = transform.localScale;

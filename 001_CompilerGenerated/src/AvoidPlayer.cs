@@ -44,14 +44,14 @@ using System.Collections;
 
     public void OnTriggerEnter(Collider col)
     {
-        TutorialBox tb = (TutorialBox)col.gameObject.GetComponent(typeof(TutorialBox));
+        TutorialShow tb = (TutorialShow)col.gameObject.GetComponent(typeof(TutorialShow));
         if(tb != null) {
         }
     }
 
     public void OnTriggerExit(Collider col)
     {
-        TutorialBox tb = (TutorialBox)col.gameObject.GetComponent(typeof(TutorialBox));
+        TutorialShow tb = (TutorialShow)col.gameObject.GetComponent(typeof(TutorialShow));
         if(tb != null) {
             chatty = false;
         }

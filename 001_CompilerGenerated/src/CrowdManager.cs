@@ -778,7 +778,7 @@ public class CrowdManager : MonoBehaviour
 	
 	public static void TransitionTo( string levelName )
 	{
-		_toLevel = levelName;
+		instance().toLevel = levelName;
 	}
 	
 	/// <summary>

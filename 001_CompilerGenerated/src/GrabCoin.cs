@@ -17,7 +17,7 @@ public class GrabCoin : MonoBehaviour
     public float baseHeight;
     public bool grab;
     public bool open;
-    public GrabState currentState = GrabState.Idle;
+    public GrabState currentState = GrabState.Open;
     public Transform topLink;
     public float grabTimer;
     public float exitTimer;

@@ -58,7 +58,7 @@ public class BulldozerScript : MonoBehaviour
         Movement();
         DistanceScreenshake();
     }
-    void Attackhit(int damage = 0)
+    void AttackHit(int damage = 0)
     {
         
     }

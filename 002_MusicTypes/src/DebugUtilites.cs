@@ -4,7 +4,7 @@ using DebugLogFile;
 
 using System;
 
-using static MusicTypes;
+using MusicTypes;
 
 /// <summary>
 /// Filters messages by DebugType against the Show flags, then logs each one to the Unity console

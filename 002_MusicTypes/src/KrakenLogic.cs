@@ -121,6 +121,11 @@ public class KrakenLogic : MonoBehaviour {
 		amory.SendMessage ("publicLevelEnder");
 	}
 
+    void PlayDeathSplash()
+    {
+        aS.PlayOneShot(deathSplash);
+    }
+
     void OnCollisionEnter(Collision collision)
     {
         if (collision.gameObject.tag == "Propane Tank")

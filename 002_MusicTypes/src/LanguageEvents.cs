@@ -18,6 +18,11 @@ public class LanguageEvents : MonoBehaviour
 	public int languageIndex;
 	public bool isLatinAmericanSpanish;
 
+	public enum Language
+	{
+		English = 1, French, German, Japanese, BrazilianPortuguese, Russian, Spanish
+	}
+
 	string steam_Language;
 
 	/// <summary>

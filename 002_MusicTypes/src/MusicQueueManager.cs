@@ -5,7 +5,7 @@ using System.IO;
 
 /// <summary>
 /// Holds three text slots describing which clips play next. currentMusicQueue works as a cursor:
-/// None fills slot 1, MusicQueue2 fills slot 2, MusicQueue3 fills slot 3, and then the cursor ends
+/// MusicQueue1 fills slot 1, MusicQueue2 fills slot 2, MusicQueue3 fills slot 3, and then the cursor ends
 /// at MusicQueueFull.
 /// </summary>
 public class MusicQueueManager
@@ -17,11 +17,11 @@ public class MusicQueueManager
 	public void SetMusicQueue(ref MusicEvent musicEvent,int audioClipNumber,MusicTypes.MusicType currentMusicType, ref MusicTypes.MusicQueue currentMusicQueue,
 		ref string musicQueue1,ref string musicQueue2, ref string musicQueue3, ref AudioClip[] audioClipList, ref DebugUtilites DisplayDebug)
 	{
-		// Only None, MusicQueue2 and MusicQueue3 write a slot and advance the cursor. MusicQueue1
-		// or MusicQueueFull leave every slot and the cursor unchanged.
+		// Only MusicQueue1, MusicQueue2 and MusicQueue3 write a slot and advance the cursor.
+		// MusicQueueFull leaves every slot and the cursor unchanged.
 		switch (currentMusicQueue)
 		{
-		case MusicTypes.MusicQueue.None:
+		case MusicTypes.MusicQueue.MusicQueue1:
 			musicQueue1 = FormatMusicQueueData(musicEvent, audioClipNumber, currentMusicType, ref audioClipList, ref DisplayDebug);
 			currentMusicQueue = MusicTypes.MusicQueue.MusicQueue2;
 			break;
@@ -129,9 +129,9 @@ public class MusicQueueManager
 
 		//TEST FOR QUEUE OVERFLOW
 			
-			if (currentMusicQueue == MusicTypes.MusicQueue.None)
+			if (currentMusicQueue == MusicTypes.MusicQueue.MusicQueue1)
 			{
-				// The cursor is still at None, so nothing was written this pass and all slots are
+				// The cursor is still at MusicQueue1, so nothing was written this pass and all slots are
 				// cleared.
 				ResetMusicQueueList(ref musicQueue1,ref musicQueue2, ref musicQueue3);
 			}

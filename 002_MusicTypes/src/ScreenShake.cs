@@ -16,6 +16,7 @@ public class ScreenShake : MonoBehaviour {
     }
     // Use this for initialization
     void Start () {
+        screenshake = this;
         _menuLogic = FindObjectOfType<MenuLogic>();
     }
 	

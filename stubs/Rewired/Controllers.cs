@@ -1,0 +1,49 @@
+// Stand-in for Rewired (Controller, Joystick, controller templates): written from the game's calls; not Guavaman's code.
+using UnityEngine;
+
+namespace Rewired
+{
+	public abstract class Controller
+	{
+		readonly string controllerName;
+		readonly int controllerId;
+
+		internal Controller(string name, int id)
+		{
+			controllerName = name;
+			controllerId = id;
+		}
+
+		public string name
+		{
+			get { return controllerName; }
+		}
+
+		public int id
+		{
+			get { return controllerId; }
+		}
+	}
+
+	public sealed class Joystick : Controller
+	{
+		internal readonly IControllerTemplate template;
+
+		internal Joystick(InputDevice.Pad pad) : base(pad.name, pad.id)
+		{
+			template = pad.isGamepad ? new GamepadTemplate() : null;
+		}
+	}
+
+	public interface IControllerTemplate
+	{
+	}
+
+	public interface IGamepadTemplate : IControllerTemplate
+	{
+	}
+
+	sealed class GamepadTemplate : IGamepadTemplate
+	{
+	}
+}

@@ -1,0 +1,264 @@
+// Stand-in for the Unity engine (Component, Behaviour, MonoBehaviour): written from the game's calls; not Unity's code.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	[Serializable]
+	public class Component : Object
+	{
+		[SerializeField] internal GameObject ownerObject;
+
+		public GameObject gameObject
+		{
+			get { return ownerObject; }
+		}
+
+		public Transform transform
+		{
+			get { return ownerObject == null ? null : ownerObject.transform; }
+		}
+
+		public override string name
+		{
+			get { return ownerObject == null ? objectName : ownerObject.name; }
+			set { ownerObject.name = value; }
+		}
+
+		public string tag
+		{
+			get { return ownerObject.tag; }
+			set { ownerObject.tag = value; }
+		}
+
+		public bool CompareTag(string t)
+		{
+			return ownerObject.CompareTag(t);
+		}
+
+		public Component GetComponent(Type type)
+		{
+			return ownerObject.GetComponent(type);
+		}
+
+		public T GetComponent<T>()
+		{
+			return ownerObject.GetComponent<T>();
+		}
+
+		public Component GetComponent(string type)
+		{
+			return ownerObject.GetComponent(type);
+		}
+
+		public Component[] GetComponents(Type type)
+		{
+			return ownerObject.GetComponents(type);
+		}
+
+		public T[] GetComponents<T>()
+		{
+			return ownerObject.GetComponents<T>();
+		}
+
+		public Component GetComponentInChildren(Type t, bool includeInactive = false)
+		{
+			return ownerObject.GetComponentInChildren(t, includeInactive);
+		}
+
+		public T GetComponentInChildren<T>(bool includeInactive = false)
+		{
+			return ownerObject.GetComponentInChildren<T>(includeInactive);
+		}
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+		{
+			return ownerObject.GetComponentsInChildren<T>(includeInactive);
+		}
+
+		public Component[] GetComponentsInChildren(Type t, bool includeInactive = false)
+		{
+			return ownerObject.GetComponentsInChildren(t, includeInactive);
+		}
+
+		public Component GetComponentInParent(Type t)
+		{
+			return ownerObject.GetComponentInParent(t);
+		}
+
+		public T GetComponentInParent<T>()
+		{
+			return ownerObject.GetComponentInParent<T>();
+		}
+
+		public T[] GetComponentsInParent<T>(bool includeInactive = false)
+		{
+			return ownerObject.GetComponentsInParent<T>(includeInactive);
+		}
+
+		public void SendMessage(string methodName)
+		{
+			ownerObject.SendMessage(methodName);
+		}
+
+		public void SendMessage(string methodName, object value)
+		{
+			ownerObject.SendMessage(methodName, value);
+		}
+
+		public void SendMessage(string methodName, SendMessageOptions options)
+		{
+			ownerObject.SendMessage(methodName, options);
+		}
+
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		{
+			ownerObject.SendMessage(methodName, value, options);
+		}
+
+		public void BroadcastMessage(string methodName)
+		{
+			ownerObject.BroadcastMessage(methodName);
+		}
+
+		public void BroadcastMessage(string methodName, object parameter)
+		{
+			ownerObject.BroadcastMessage(methodName, parameter);
+		}
+
+		public void BroadcastMessage(string methodName, SendMessageOptions options)
+		{
+			ownerObject.BroadcastMessage(methodName, options);
+		}
+
+		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
+		{
+			ownerObject.BroadcastMessage(methodName, parameter, options);
+		}
+
+		public void SendMessageUpwards(string methodName)
+		{
+			ownerObject.SendMessageUpwards(methodName);
+		}
+
+		public void SendMessageUpwards(string methodName, object value)
+		{
+			ownerObject.SendMessageUpwards(methodName, value);
+		}
+
+		public void SendMessageUpwards(string methodName, SendMessageOptions options)
+		{
+			ownerObject.SendMessageUpwards(methodName, options);
+		}
+
+		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
+		{
+			ownerObject.SendMessageUpwards(methodName, value, options);
+		}
+	}
+
+	[Serializable]
+	public class Behaviour : Component
+	{
+		[SerializeField] internal bool enabledFlag = true;
+		internal bool awoken;
+		internal bool started;
+		internal bool enableCalled;
+
+		public bool enabled
+		{
+			get { return enabledFlag; }
+			set
+			{
+				if (enabledFlag != value)
+				{
+					enabledFlag = value;
+					Engine.Refresh(this);
+				}
+			}
+		}
+
+		public bool isActiveAndEnabled
+		{
+			get { return enabledFlag && ownerObject != null && ownerObject.activeInHierarchy; }
+		}
+	}
+
+	[Serializable]
+	public class MonoBehaviour : Behaviour
+	{
+		public bool useGUILayout = true;
+
+		public static void print(object message)
+		{
+			Debug.Log(message);
+		}
+
+		public Coroutine StartCoroutine(IEnumerator routine)
+		{
+			return Engine.StartCoroutine(this, routine, null);
+		}
+
+		public Coroutine StartCoroutine(string methodName)
+		{
+			return StartCoroutine(methodName, null);
+		}
+
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			IEnumerator routine = Engine.CallMethod(this, methodName, value, false) as IEnumerator;
+			return routine == null ? null : Engine.StartCoroutine(this, routine, methodName);
+		}
+
+		public void StopCoroutine(IEnumerator routine)
+		{
+			Engine.StopCoroutines(this, c => c.root == routine);
+		}
+
+		public void StopCoroutine(Coroutine routine)
+		{
+			Engine.StopCoroutines(this, c => c == routine);
+		}
+
+		public void StopCoroutine(string methodName)
+		{
+			Engine.StopCoroutines(this, c => c.methodName == methodName);
+		}
+
+		public void StopAllCoroutines()
+		{
+			Engine.StopCoroutines(this, c => true);
+		}
+
+		public void Invoke(string methodName, float time)
+		{
+			Engine.AddInvoke(this, methodName, time, -1f);
+		}
+
+		public void InvokeRepeating(string methodName, float time, float repeatRate)
+		{
+			Engine.AddInvoke(this, methodName, time, repeatRate);
+		}
+
+		public void CancelInvoke()
+		{
+			Engine.CancelInvokes(this, null);
+		}
+
+		public void CancelInvoke(string methodName)
+		{
+			Engine.CancelInvokes(this, methodName);
+		}
+
+		public bool IsInvoking()
+		{
+			return Engine.IsInvoking(this, null);
+		}
+
+		public bool IsInvoking(string methodName)
+		{
+			return Engine.IsInvoking(this, methodName);
+		}
+	}
+}

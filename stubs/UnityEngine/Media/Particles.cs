@@ -1,0 +1,97 @@
+// Stand-in for the Unity engine (ParticleSystem, ParticleSystemRenderer): written from the game's calls; not Unity's code.
+using System;
+
+namespace UnityEngine
+{
+	/// <summary>Plays (on enable when playOnAwake, or by Play) until Stop, until its object is disabled, or, when not
+	/// looping, until duration plus startLifetime has passed on the game clock. Emit counts the particles asked for;
+	/// none are simulated or drawn. It is a Behaviour here only so the engine's OnEnable/OnDisable reach it.</summary>
+	[Serializable]
+	[RequireComponent(typeof(ParticleSystemRenderer))]
+	public class ParticleSystem : Behaviour
+	{
+		public bool playOnAwake = true;
+		public bool loop = true;
+		public float duration = 5f;
+		public float startLifetime = 5f;
+
+		[NonSerialized] bool playing;
+		[NonSerialized] float playStart;
+		[NonSerialized] int emitted;
+
+		public struct Particle
+		{
+			public Vector3 position;
+			public Color color;
+			public float size;
+		}
+
+		/// <summary>How many particles Emit has been asked for in all (for tests).</summary>
+		public int emittedCount
+		{
+			get { return emitted; }
+		}
+
+		public bool isPlaying
+		{
+			get
+			{
+				if (playing && !loop && Time.time - playStart >= duration + startLifetime)
+				{
+					playing = false;
+				}
+				return playing;
+			}
+		}
+
+		public void Play()
+		{
+			if (isPlaying || gameObject == null || !gameObject.activeInHierarchy)
+			{
+				return;
+			}
+			playing = true;
+			playStart = Time.time;
+		}
+
+		public void Stop()
+		{
+			playing = false;
+		}
+
+		public void Emit(int count)
+		{
+			if (count > 0)
+			{
+				emitted += count;
+			}
+		}
+
+		void Awake()
+		{
+			// Unity gives every particle system a renderer; scripts look it up as the object's Renderer.
+			if (GetComponent<ParticleSystemRenderer>() == null)
+			{
+				gameObject.AddComponent<ParticleSystemRenderer>();
+			}
+		}
+
+		void OnEnable()
+		{
+			if (playOnAwake)
+			{
+				Play();
+			}
+		}
+
+		void OnDisable()
+		{
+			playing = false;
+		}
+	}
+
+	[Serializable]
+	public class ParticleSystemRenderer : Renderer
+	{
+	}
+}
