@@ -162,9 +162,9 @@ namespace UnityEngine
 	public class Behaviour : Component
 	{
 		[SerializeField] internal bool enabledFlag = true;
-		internal bool awoken;
-		internal bool started;
-		internal bool enableCalled;
+		[NonSerialized] internal bool awoken;
+		[NonSerialized] internal bool started;
+		[NonSerialized] internal bool enableCalled;
 
 		public bool enabled
 		{
