@@ -63,7 +63,8 @@ namespace UnityEngine
 				}
 				foreach (Component c in go.components)
 				{
-					if (type.IsInstanceOfType(c) && (!(c is Behaviour) || ((Behaviour)c).enabled))
+					// As in Unity, a disabled component on an active object is found too.
+					if (type.IsInstanceOfType(c))
 					{
 						found.Add(c);
 					}

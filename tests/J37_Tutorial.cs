@@ -1,0 +1,50 @@
+using UnityEngine;
+using Xunit;
+
+public class J37_Tutorial : TestBase
+{
+	[Fact]
+	public void J37_CraneCarriesTheBarrelWhileTheButtonIsHeldAndDropsAFireBarrel()
+	{
+		GameObject button = null, crane = null;
+		Engine.Build(() =>
+		{
+			button = Make("Button", typeof(Animator), typeof(AudioSource), typeof(BoxCollider), typeof(TutorialButton));
+			button.GetComponent<BoxCollider>().isTrigger = true;
+			crane = Make("Crane", typeof(Animator), typeof(AudioSource), typeof(CraneLogic));
+			crane.transform.position = new Vector3(10, 5, 0);
+			CraneLogic logic = crane.GetComponent<CraneLogic>();
+			logic.button = button.GetComponent<TutorialButton>();
+			logic.farthestXPosition = 6;
+			logic.barrelDroppingMinimumXPosition = 3;
+			logic.speed = 6;
+			logic.fireBarrelPrefab = LevelBits.Prefab("FireBarrel", typeof(Animator), typeof(FireBarrelScript));
+			logic.barrelSprite = Make("Held");
+			logic.barrelSprite.transform.SetParent(crane.transform, false);
+			logic.barrelSprite.SetActive(false);
+			button.SetActive(false);
+			crane.SetActive(false);
+			CheckIfTutorial check = Make("Tutorial", typeof(CheckIfTutorial)).GetComponent<CheckIfTutorial>();
+			check.IsTutorialLevel = true;
+			check.Tutorials = new[] { button, crane };
+		});
+		Hits player = LevelBits.Body("Player", new Vector3(0, 0, 5));
+
+		Engine.Step(2);
+		crane.SendMessage("Up");
+		crane.SendMessage("Barrel");
+		Engine.Run(0.5f);
+		Assert.True(crane.activeSelf);
+		Assert.Equal(10f, crane.transform.position.x, 3);
+
+		player.transform.position = button.transform.position;
+		Engine.Run(1.5f);
+		Assert.True(button.GetComponent<TutorialButton>().down);
+		Assert.InRange(crane.transform.position.x, 3.8f, 4.01f);
+		Assert.Contains("open", crane.GetComponent<Animator>().triggers);
+
+		crane.SendMessage("Open");
+		Assert.False(crane.GetComponent<CraneLogic>().up);
+		Assert.True(crane.transform.position == GameObject.Find("FireBarrel(Clone)").transform.position);
+	}
+}

@@ -1,0 +1,101 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class J42_MusicSystem : TestBase
+{
+	static SongSeedUniversalTrigger Seed(GameObject on, MusicManager music, TriggerVia via, MusicFunction function)
+	{
+		SongSeedUniversalTrigger seed = on.AddComponent<SongSeedUniversalTrigger>();
+		seed.musicManager = music;
+		seed.trigger = via;
+		seed.function = function;
+		seed.blendTime = 0.25f;
+		return seed;
+	}
+
+	static string Loudest(MusicManager music)
+	{
+		AudioSource best = null;
+		foreach (AudioSource s in music.GetComponents<AudioSource>())
+			if (s.isPlaying && (best == null || s.volume > best.volume))
+				best = s;
+		return best == null ? "silence" : best.clip.name;
+	}
+
+	[Fact]
+	public void J42_ALoopGoesThroughABridgeToAnotherLoopAfterItEndsThenFadesToAStop()
+	{
+		MusicManager music = null;
+		GameObject zone = null;
+		Engine.Build(() =>
+		{
+			music = Make("Music", typeof(MusicManager)).GetComponent<MusicManager>();
+			music.audioClipList = new[] { new AudioClip("LoopA", 2), new AudioClip("Bridge", 1), new AudioClip("LoopB", 2) };
+			Seed(music.gameObject, music, TriggerVia.Start, MusicFunction.LoopImmediate).loopNumber = 0;
+			zone = Make("Zone", typeof(BoxCollider));
+			zone.GetComponent<BoxCollider>().isTrigger = true;
+			SongSeedUniversalTrigger enter = Seed(zone, music, TriggerVia.OnTriggerEnter, MusicFunction.BridgeLoopPost);
+			enter.colliderMatches = ColliderMatching.ByColliderTag;
+			enter.tagName = "Player";
+			enter.bridgeNumber = 1;
+			enter.loopNumber = 2;
+			Seed(music.gameObject, music, TriggerVia.InputGetKeyDown, MusicFunction.Stop).keyCode = KeyCode.S;
+		});
+		Hits player = LevelBits.Body("Player", new Vector3(0, 0, 9));
+
+		Engine.Run(0.5f);
+		Assert.Equal("LoopA", Loudest(music));
+		Assert.Equal("", music.musicQueue1);
+		player.transform.position = zone.transform.position;
+		Engine.Run(0.5f);
+		Assert.Equal("LoopA", Loudest(music));
+		Assert.Equal("BridgeLoopPost-Bridge-Bridge-Length-1", music.musicQueue1);
+		Assert.Equal("BridgeLoopPost-Loop-LoopB-Length-2", music.musicQueue2);
+		Engine.Run(1f);
+		Assert.Equal("Bridge", Loudest(music));
+		Engine.Run(1f);
+		Assert.Equal("LoopB", Loudest(music));
+		Engine.Run(2.5f);
+		Assert.Equal("LoopB", Loudest(music));
+
+		InputDevice.PressKey(KeyCode.S);
+		Engine.Run(0.1f);
+		Assert.InRange(music.GetComponents<AudioSource>()[0].volume + music.GetComponents<AudioSource>()[1].volume, 0.1f, 0.9f);
+		Engine.Run(0.3f);
+		Assert.Equal("silence", Loudest(music));
+		Assert.Equal(MusicTypes.ProcessingState.NoMusicPlaying, music.currentState);
+	}
+
+	[Fact]
+	public void J42_AnEventForAMissingClipIsRefusedAndTheRunLogSaysSo()
+	{
+		string dir = Directory.CreateTempSubdirectory("j42").FullName, was = Directory.GetCurrentDirectory();
+		Directory.SetCurrentDirectory(dir);
+		try
+		{
+			MusicManager music = null;
+			Engine.Build(() =>
+			{
+				music = Make("Music", typeof(MusicManager)).GetComponent<MusicManager>();
+				music.audioClipList = new[] { new AudioClip("LoopA", 2) };
+				music.testRunName = "Run7";
+				music.showDebug = music.saveDebugToLogFile = true;
+			});
+			music.LoopImmediate(0.25f, 3);
+			Engine.Step();
+			Assert.Equal("silence", Loudest(music));
+			music.LoopImmediate(0.25f, 0);
+			Engine.Step();
+			Assert.Equal("LoopA", Loudest(music));
+			string log = File.ReadAllText("Test_Results.txt");
+			Assert.Contains(" Run7: Music event not valid: LoopImmediate", log);
+			Assert.Contains(" Run7: LoopImmediate loop 0 ", log);
+		}
+		finally
+		{
+			Directory.SetCurrentDirectory(was);
+			Directory.Delete(dir, true);
+		}
+	}
+}
