@@ -10,7 +10,8 @@ namespace BehaviorDesigner.Runtime
 	/// Runs its tasks in order, one after another, from its Update (a plain sequence, no composites).
 	/// Each frame the tree goes on from the current task: a task that has not begun gets OnAwake
 	/// (once in its life) and OnStart, then OnUpdate. Running keeps the task for the next frame;
-	/// Success or Failure gives it OnEnd and moves on to the next task in the same frame. After the
+	/// Success gives it OnEnd and moves on to the next task in the same frame; Failure gives it
+	/// OnEnd and ends the walk, so the next frame begins again at the first. After the
 	/// last task the frame's walk stops and the next frame begins again at the first, so each task
 	/// updates at most once a frame. Disabling the tree ends the running task; it starts over at
 	/// the first when enabled again.
@@ -52,6 +53,11 @@ namespace BehaviorDesigner.Runtime
 				}
 				running = false;
 				task.OnEnd();
+				if (status == TaskStatus.Failure)
+				{
+					current = 0;
+					return;
+				}
 				current++;
 			}
 			current = 0;
