@@ -94,6 +94,17 @@ namespace UnityEngine
 		public static bool fullScreen = true;
 		public static Resolution currentResolution = new Resolution { width = 1920, height = 1080, refreshRate = 60 };
 
+		static Screen()
+		{
+			Engine.Resetting += () =>
+			{
+				width = 1920;
+				height = 1080;
+				fullScreen = true;
+				currentResolution = new Resolution { width = 1920, height = 1080, refreshRate = 60 };
+			};
+		}
+
 		public static void SetResolution(int w, int h, bool full)
 		{
 			width = w;

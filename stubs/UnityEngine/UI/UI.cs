@@ -1,5 +1,5 @@
 // Stand-in for Unity UI (UnityEngine.UI: Graphic, Text, Image, Selectable, Button, Slider, ScrollRect): written from the game's calls; not Unity's code.
-// The components keep their state; nothing is drawn. Button.onClick is run by the host's `click NAME`.
+// The components keep their state; nothing is drawn. Button.onClick is run by the host's `click NAME`; Slider.onValueChanged when its value changes.
 using System;
 using UnityEngine.Events;
 
@@ -134,10 +134,33 @@ namespace UnityEngine.UI
 			set { maxValueField = value; this.value = valueField; }
 		}
 
+		// Listeners are runtime state: a clone starts with none, as in Unity.
+		[NonSerialized] SliderEvent onValueChangedEvent = new SliderEvent();
+
+		/// Told the new value whenever value changes, as when the player moves the slider.
+		public SliderEvent onValueChanged
+		{
+			get { return onValueChangedEvent; }
+			set { onValueChangedEvent = value; }
+		}
+
 		public float value
 		{
 			get { return valueField; }
-			set { valueField = Mathf.Clamp(value, minValueField, maxValueField); }
+			set
+			{
+				float old = valueField;
+				valueField = Mathf.Clamp(value, minValueField, maxValueField);
+				if (valueField != old)
+				{
+					onValueChangedEvent.Invoke(valueField);
+				}
+			}
+		}
+
+		[Serializable]
+		public class SliderEvent : UnityEvent<float>
+		{
 		}
 	}
 

@@ -32,4 +32,30 @@ namespace UnityEngine.Events
 			}
 		}
 	}
+
+	public delegate void UnityAction<T0>(T0 arg0);
+
+	/// <summary>An event with one argument, as a slider's onValueChanged.</summary>
+	public class UnityEvent<T0>
+	{
+		List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+
+		public void AddListener(UnityAction<T0> call)
+		{
+			listeners.Add(call);
+		}
+
+		public void RemoveListener(UnityAction<T0> call)
+		{
+			listeners.Remove(call);
+		}
+
+		public void Invoke(T0 arg0)
+		{
+			foreach (UnityAction<T0> call in listeners.ToArray())
+			{
+				call(arg0);
+			}
+		}
+	}
 }
