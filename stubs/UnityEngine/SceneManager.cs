@@ -137,6 +137,7 @@ namespace UnityEngine.SceneManagement
 					Engine.DestroyNow(go);
 				}
 			}
+			bool first = active.sceneName == null;
 			active = scene;
 			Time.timeSinceLevelLoad = 0f;
 			Debug.Log("Loaded scene " + scene.index + " " + scene.name);
@@ -147,7 +148,10 @@ namespace UnityEngine.SceneManagement
 					builder(scene.name);
 				}
 			});
-			Engine.MessageAll("OnLevelWasLoaded", scene.index);
+			if (!first)
+			{
+				Engine.MessageAll("OnLevelWasLoaded", scene.index);
+			}
 			if (sceneLoaded != null)
 			{
 				sceneLoaded(scene, LoadSceneMode.Single);
