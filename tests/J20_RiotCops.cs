@@ -1,0 +1,41 @@
+using UnityEngine;
+using Xunit;
+
+public class J20_RiotCops : LevelTest
+{
+	[Fact]
+	public void J20_CopThrowsGasChasesHitsAndDiesLeavingItsShield()
+	{
+		GameObject cop = null, player = null;
+		Engine.Build(() =>
+		{
+			Level();
+			Pools("Projectiles/Cannister", "Decoration/ShieldDrop", "Explosions/Melee Hit");
+			player = Body("Leader", 4f, 0.5f, Good, "Player", typeof(Damageable), typeof(Hits));
+			player.GetComponent<Rigidbody>().isKinematic = true;
+			cop = Body("RiotCop", 0f, 0.5f, Bad, "enemy", typeof(AudioSource), typeof(Seeker), typeof(EnemyNavigator), typeof(CopBehavior));
+			CopBehavior c = cop.GetComponent<CopBehavior>();
+			c.anim = Part<tk2dSpriteAnimator>(cop);
+			c.anim.Library = Clips("riotcop_throw", "riotcop_attack");
+			c.shadow = Part<tk2dSpriteAnimator>(cop);
+			c.bloodPs = Part<ParticleSystem>(cop);
+			c.navigator = cop.GetComponent<EnemyNavigator>();
+			c.sound = cop.GetComponent<AudioSource>();
+			c.mask = 1 << Good;
+			c.groundMask = 1 << Floor;
+			c.friendlyMask = 1 << Bad;
+			c.chatterSounds = c.hurtSounds = new[] { new AudioClip() };
+			c.hasTeargas = true;
+		});
+
+		Engine.Run(2f);
+		Assert.True(GameObject.Find("Cannister").GetComponent<Rigidbody>().velocity.x > 0f);
+		Assert.True(player.GetComponent<Hits>().taken >= 11f);
+
+		cop.SendMessage("AttackHit", 30);
+		Engine.Run(0.2f);
+		Assert.False(cop.activeSelf);
+		Assert.NotNull(GameObject.Find("ShieldDrop"));
+		Assert.Contains(DecalDrawer.instance.decals, d => d.kind == "cop_corpse");
+	}
+}
