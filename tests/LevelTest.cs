@@ -7,19 +7,32 @@ using UnityEngine.EventSystems;
 /// Builds the level objects that enemies and bosses look up, with blank art, and clears the game's
 /// static state that a level leaves behind.
 /// </summary>
-public abstract class LevelTest : TestBase
+public abstract class LevelTest : TestBase, IDisposable
 {
 	protected const int Good = 8, Bad = 9, Floor = 10, Decoration = 11;
 
 	protected LevelTest()
 	{
-		GameManager.wait = false;
-		GameManager.currentInstance = null;
-		GameManager.currentLevel = 1f;
-		PoolMaster.Die();
+		Clear();
 		LayerMask.SetLayerName(Bad, "badguy");
 		LayerMask.SetLayerName(Floor, "floor");
 		LayerMask.SetLayerName(Decoration, "decoration");
+	}
+
+	void IDisposable.Dispose()
+	{
+		Dispose();
+		Clear();
+	}
+
+	static void Clear()
+	{
+		GameManager.wait = false;
+		GameManager.currentInstance = null;
+		GameManager.currentLevel = 1f;
+		CrowdManager.minX = Mathf.NegativeInfinity;
+		CrowdManager.maxX = Mathf.Infinity;
+		PoolMaster.Die();
 	}
 
 	/// <summary>Records the hits an object takes, as a crowd member's AttackHit would.</summary>
@@ -73,7 +86,7 @@ public abstract class LevelTest : TestBase
 		music.sourceA = music.sourceB = music.noiseBus = music.GetComponent<AudioSource>();
 		GameObject menu = At("MenuCanvasAndScript", 0f, 0f, typeof(EventSystem), typeof(LanguageEvents));
 		MenuLogic logic = menu.AddComponent<MenuLogic>();
-		logic.requirementsFor3Gears = new int[25];
+		logic.requirementsFor3Gears = Array.ConvertAll(new int[25], n => 10);
 		logic.mixer = new UnityEngine.Audio.AudioMixer();
 		foreach (FieldInfo f in typeof(MenuLogic).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 			if (f.FieldType == typeof(GameObject) && f.GetValue(logic) == null)
@@ -82,6 +95,7 @@ public abstract class LevelTest : TestBase
 				panel.SetActive(false);
 				f.SetValue(logic, panel);
 			}
+		At("MasterAudio", 0f, 0f, typeof(DarkTonic.MasterAudio.MasterAudio), typeof(PELVELIA_Bridge));
 		GameObject ground = At("Ground", 0f, -0.5f, typeof(BoxCollider));
 		ground.GetComponent<BoxCollider>().size = new Vector3(200f, 1f, 40f);
 		ground.layer = Floor;
@@ -89,16 +103,34 @@ public abstract class LevelTest : TestBase
 		At("Decals", 0f, 0f, typeof(DecalDrawer));
 	}
 
-	/// <summary>A PoolMaster with one pool per "pool/prefab" name; each prefab is a blank rigidbody.</summary>
+	/// <summary>A PoolMaster with one pool of copies of a prefab.</summary>
+	protected static void Pool(string pool, GameObject prefab, int copies = 2)
+	{
+		PoolMaster master = At(pool, 0f, -50f, typeof(PoolMaster)).GetComponent<PoolMaster>();
+		master.pools = new[] { new PoolMaster.Pool { name = pool, copies = copies, prefabs = new[] { Engine.Prefab(prefab) } } };
+	}
+
+	/// <summary>A pool per "pool/prefab" name; each prefab is a blank rigidbody.</summary>
 	protected static void Pools(params string[] names)
 	{
-		PoolMaster master = At("PoolMaster", 0f, -50f, typeof(PoolMaster)).GetComponent<PoolMaster>();
-		master.pools = new PoolMaster.Pool[names.Length];
-		for (int i = 0; i < names.Length; i++)
-		{
-			string[] parts = names[i].Split('/');
-			master.pools[i] = new PoolMaster.Pool { name = parts[0], copies = 2, prefabs = new[] { Engine.Prefab(At(parts[1], 0f, 0f, typeof(Rigidbody))) } };
-		}
+		foreach (string name in names)
+			Pool(name.Split('/')[0], At(name.Split('/')[1], 0f, 0f, typeof(Rigidbody)));
+	}
+
+	/// <summary>A smart riot cop that looks for the good guys and routes to them.</summary>
+	protected static GameObject SmartCop(float x)
+	{
+		GameObject cop = Body("SmartRiotCop", x, 0.5f, Bad, "enemy", typeof(AudioSource), typeof(Damageable), typeof(Seeker), typeof(EnemyNavigator), typeof(SmartCopBehavior));
+		SmartCopBehavior c = cop.GetComponent<SmartCopBehavior>();
+		c.anim = Part<tk2dSpriteAnimator>(cop);
+		c.anim.Library = Clips("riotcop_throw", "riotcop_attack");
+		c.bloodPs = Part<ParticleSystem>(cop);
+		c.navigator = cop.GetComponent<EnemyNavigator>();
+		c.sound = cop.GetComponent<AudioSource>();
+		c.mask = 1 << Good;
+		c.groundMask = 1 << Floor;
+		c.friendlyMask = 1 << Bad;
+		return cop;
 	}
 
 	/// <summary>A sprite animation library whose clips each raise an event on their first frame and end after 0.2 s.</summary>
