@@ -17,7 +17,7 @@ public class J21_GunRiotCops : LevelTest
 			RubberBulletScript b = bullet.GetComponent<RubberBulletScript>();
 			b.Damage = 10f;
 			b.bloodSplatter = Engine.Prefab(new GameObject("Blood"));
-			cop = Body("GunCop", 0f, 0.5f, Bad, "enemy", typeof(Animator), typeof(SpriteRenderer), typeof(AudioSource), typeof(FlashWhite), typeof(RiotCopGunScript));
+			cop = Body("GunCop", 0f, 0.5f, Bad, "enemy", typeof(Animator), typeof(SpriteRenderer), typeof(AudioSource), typeof(Damageable), typeof(FlashWhite), typeof(RiotCopGunScript));
 			cop.GetComponent<FlashWhite>().additionalRenderers = new Renderer[0];
 			RiotCopGunScript c = cop.GetComponent<RiotCopGunScript>();
 			c.Health = 10;

@@ -78,7 +78,7 @@ public abstract class LevelTest : TestBase, IDisposable
 	{
 		GameObject cameraman = At("Cameraman", 0f, 2f, typeof(ScreenShake));
 		cameraman.tag = "Cameraman";
-		GameObject cam = At("Main Camera", 0f, 2f, typeof(Camera));
+		GameObject cam = At("Main Camera", 0f, 2f, typeof(Camera), typeof(shaker));
 		cam.tag = "MainCamera";
 		cam.transform.parent = cameraman.transform;
 		MusicBox music = At("MusicBox", 0f, 0f, typeof(AudioSource), typeof(MusicBox)).GetComponent<MusicBox>();

@@ -1,0 +1,48 @@
+using UnityEngine;
+using Xunit;
+
+public class J23_APCs : LevelTest
+{
+	static tk2dSpriteAnimator Wheel(GameObject apc, float x, Rigidbody body)
+	{
+		GameObject wheel = At("Wheel", x, 0.5f, typeof(tk2dSpriteAnimator), typeof(Rigidbody), typeof(SphereCollider), typeof(Damageable), typeof(SpringJoint));
+		wheel.transform.parent = apc.transform;
+		wheel.GetComponent<Rigidbody>().isKinematic = true;
+		wheel.GetComponent<SpringJoint>().connectedBody = body;
+		return wheel.GetComponent<tk2dSpriteAnimator>();
+	}
+
+	[Fact]
+	public void J23_APCDrivesToItsStopDropsItsCopsAndBlowsApart()
+	{
+		APC apc = null;
+		Engine.Build(() =>
+		{
+			Level();
+			Pool("Bad Guys", SmartCop(0f), 3);
+			GameObject van = Body("APC", 40f, 1f, Bad, "Untagged", typeof(AudioSource), typeof(Damageable), typeof(APC));
+			van.GetComponent<BoxCollider>().size = new Vector3(4f, 2f, 2f);
+			apc = van.GetComponent<APC>();
+			apc.body = Part<tk2dSpriteAnimator>(van);
+			apc.frontWheel = Wheel(van, 38.8f, van.GetComponent<Rigidbody>());
+			apc.rearWheel = Wheel(van, 41.2f, van.GetComponent<Rigidbody>());
+			apc._audio = van.GetComponent<AudioSource>();
+			apc._speedMultiplier = 1f;
+			apc.explodeSound = new AudioClip();
+			apc.badGuys = new GameObject[3];
+			apc.target = At("Stop", 10f, 0f).transform;
+		});
+
+		Engine.Run(4f);
+		Assert.InRange(apc.transform.position.x, 18f, 22f);
+		Assert.Equal(3, Object.FindObjectsOfType<SmartCopBehavior>().Length);
+
+		apc.SendMessage("AttackHit", 2500f);
+		Engine.Step();
+		Assert.True(apc.dead);
+		Assert.Contains(apc.explodeSound, apc._audio.oneShots);
+		Assert.True(Camera.main.GetComponent<shaker>().currentOffset > 0f);
+		Assert.Null(apc.frontWheel.transform.parent);
+		Assert.NotNull(apc.rearWheel.GetComponent<DestructedWheel>());
+	}
+}
