@@ -35,14 +35,42 @@ public abstract class LevelTest : TestBase, IDisposable
 		PoolMaster.Die();
 	}
 
-	/// <summary>Records the hits an object takes, as a crowd member's AttackHit would.</summary>
+	/// <summary>Records the messages a crowd member takes: hits, death, and the truck speed it rides at.</summary>
 	public class Hits : MonoBehaviour
 	{
-		public float taken;
+		public float taken, truckSpeed;
+		public bool died;
 
 		void AttackHit(float damage)
 		{
 			taken += damage;
+		}
+
+		void SetTruckTo(float speed)
+		{
+			truckSpeed = speed;
+		}
+
+		void JustFuckingDie()
+		{
+			died = true;
+		}
+	}
+
+	/// <summary>Gives a script's unset object fields blank objects, as a scene sets its inspector references.</summary>
+	protected static void Fill(Component c)
+	{
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+		{
+			Type t = f.FieldType;
+			if (f.GetValue(c) != null)
+				continue;
+			if (t == typeof(GameObject))
+				f.SetValue(c, new GameObject(f.Name));
+			else if (t == typeof(AudioClip) || t == typeof(Sprite))
+				f.SetValue(c, Activator.CreateInstance(t));
+			else if (typeof(Component).IsAssignableFrom(t) && t != typeof(Transform))
+				f.SetValue(c, new GameObject(f.Name, t).GetComponent(t));
 		}
 	}
 

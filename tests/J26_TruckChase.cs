@@ -1,0 +1,81 @@
+using UnityEngine;
+using Xunit;
+
+public class J26_TruckChase : LevelTest
+{
+	static GameObject Stump(float x)
+	{
+		GameObject stump = At("Stump", x, 1f, typeof(BoxCollider), typeof(AudioSource), typeof(StumpDestroyer));
+		stump.GetComponent<BoxCollider>().isTrigger = true;
+		StumpDestroyer s = stump.GetComponent<StumpDestroyer>();
+		s.gib1 = s.gib2 = s.gib3 = s.gib4 = s.gib5 = s.gib6 = At("Gib", x, 1f, typeof(Rigidbody));
+		Fill(s);
+		return stump;
+	}
+
+	[Fact]
+	public void J26_TruckLaysTilesAheadAndLosesPassengersToStumpsUntilItExplodes()
+	{
+		GameObject driver = null;
+		SuperTruckLogic truck = null;
+		Hits[] riders = new Hits[2];
+		PoolManager tiles = null;
+		Engine.Build(() =>
+		{
+			Level();
+			driver = At("Player Actor", 0f, 1.5f, typeof(Rigidbody), typeof(BoxCollider), typeof(Hits));
+			driver.tag = "Player";
+			driver.GetComponent<Rigidbody>().useGravity = false;
+			GameObject body = At("Truck", 0f, 1.5f, typeof(BoxCollider), typeof(SpriteRenderer), typeof(Animator), typeof(AudioSource), typeof(SuperTruckLogic));
+			body.transform.parent = driver.transform;
+			truck = body.GetComponent<SuperTruckLogic>();
+			truck._rigidbody = driver.GetComponent<Rigidbody>();
+			truck.wheels = new[] { At("Wheel", -1f, 1f, typeof(CapsuleCollider), typeof(Rigidbody)), At("Wheel", 1f, 1f, typeof(CapsuleCollider), typeof(Rigidbody)) };
+			truck.passengerTethers = new SpringJoint[2];
+			for (int i = 0; i < 2; i++)
+			{
+				GameObject rider = Body("Passenger", -0.5f + i, 2.5f, Good, "follower1", typeof(Hits), typeof(SpringJoint));
+				rider.GetComponent<SpringJoint>().connectedBody = driver.GetComponent<Rigidbody>();
+				truck.passengerTethers[i] = rider.GetComponent<SpringJoint>();
+				riders[i] = rider.GetComponent<Hits>();
+			}
+			Fill(truck);
+			tiles = At("PoolManager", 0f, 0f, typeof(PoolManager)).GetComponent<PoolManager>();
+			tiles.SpawnDistance = 30f;
+			tiles.ExistingTileLimit = 3;
+			tiles.LastExistingTile = At("FirstTile", 0f, 0f);
+			tiles.PropaneTiles = new[] { Engine.Prefab(new GameObject("PropaneTile")) };
+			tiles.OneObstacleTiles = new[] { Engine.Prefab(new GameObject("StumpTile")) };
+			tiles.AreaLiberated = new GameObject("AreaLiberated");
+			GameObject next = At("SpawnTile", 5f, 1.5f, typeof(BoxCollider), typeof(SpawnTileScript));
+			next.GetComponent<BoxCollider>().isTrigger = true;
+			for (int i = 0; i < 4; i++)
+				Stump(10f + 6f * i);
+		});
+
+		Rigidbody car = driver.GetComponent<Rigidbody>();
+		System.Action<float> driveTo = x =>
+		{
+			while (car.transform.position.x < x)
+			{
+				car.velocity = new Vector3(8f, 0f, 0f);
+				Engine.Step();
+			}
+		};
+		driveTo(9f);
+		Assert.Equal("StumpTile(Clone)", tiles.LastExistingTile.name);
+		Assert.Equal(60f, tiles.LastExistingTile.transform.position.x);
+		Assert.NotNull(riders[0].GetComponent<SpringJoint>());
+
+		driveTo(12f);
+		Assert.Null(riders[0].GetComponent<SpringJoint>());
+		Assert.True(riders[0].GetComponent<Rigidbody>().velocity.y > 5f);
+		Assert.NotSame(truck.wreckedSprite, truck.GetComponent<SpriteRenderer>().sprite);
+
+		driveTo(30f);
+		Assert.Same(truck.wreckedSprite, truck.GetComponent<SpriteRenderer>().sprite);
+		Assert.True(truck.wheels[0] == null);
+		Assert.True(driver.GetComponent<Hits>().died);
+		Assert.Equal(1000f, riders[1].taken);
+	}
+}
