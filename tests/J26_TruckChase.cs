@@ -13,6 +13,16 @@ public class J26_TruckChase : LevelTest
 		return stump;
 	}
 
+	/// <summary>The driver holds the vehicle at a speed until it passes x.</summary>
+	static void Drive(Rigidbody vehicle, float speed, float x)
+	{
+		while (vehicle.transform.position.x < x)
+		{
+			vehicle.velocity = new Vector3(speed, 0f, 0f);
+			Engine.Step();
+		}
+	}
+
 	[Fact]
 	public void J26_TruckLaysTilesAheadAndLosesPassengersToStumpsUntilItExplodes()
 	{
@@ -54,28 +64,65 @@ public class J26_TruckChase : LevelTest
 		});
 
 		Rigidbody car = driver.GetComponent<Rigidbody>();
-		System.Action<float> driveTo = x =>
-		{
-			while (car.transform.position.x < x)
-			{
-				car.velocity = new Vector3(8f, 0f, 0f);
-				Engine.Step();
-			}
-		};
-		driveTo(9f);
+		Drive(car, 8f, 9f);
 		Assert.Equal("StumpTile(Clone)", tiles.LastExistingTile.name);
 		Assert.Equal(60f, tiles.LastExistingTile.transform.position.x);
 		Assert.NotNull(riders[0].GetComponent<SpringJoint>());
 
-		driveTo(12f);
+		Drive(car, 8f, 12f);
 		Assert.Null(riders[0].GetComponent<SpringJoint>());
 		Assert.True(riders[0].GetComponent<Rigidbody>().velocity.y > 5f);
 		Assert.NotSame(truck.wreckedSprite, truck.GetComponent<SpriteRenderer>().sprite);
 
-		driveTo(30f);
+		Drive(car, 8f, 30f);
 		Assert.Same(truck.wreckedSprite, truck.GetComponent<SpriteRenderer>().sprite);
 		Assert.True(truck.wheels[0] == null);
 		Assert.True(driver.GetComponent<Hits>().died);
 		Assert.Equal(1000f, riders[1].taken);
+	}
+
+	[Fact]
+	public void J26_CopCarOvertakesTheLimoAndIsRammedToPieces()
+	{
+		GameObject driver = null, passenger = null;
+		CopCarNavigator car = null;
+		Engine.Build(() =>
+		{
+			Level();
+			driver = At("Player Actor", 0f, 1.5f, typeof(Rigidbody), typeof(Hits));
+			driver.tag = "Player";
+			driver.GetComponent<Rigidbody>().useGravity = false;
+			GameObject body = At("Limo", 0f, 1.5f, typeof(BoxCollider), typeof(SpriteRenderer), typeof(Animator), typeof(AudioSource), typeof(SuperLimoLogic));
+			body.GetComponent<BoxCollider>().isTrigger = true;
+			body.GetComponent<BoxCollider>().size = new Vector3(2f, 1f, 1f);
+			body.transform.parent = driver.transform;
+			SuperLimoLogic limo = body.GetComponent<SuperLimoLogic>();
+			limo._rigidbody = driver.GetComponent<Rigidbody>();
+			limo.wheels = new[] { At("Wheel", -1f, 1f, typeof(CapsuleCollider), typeof(Rigidbody)), At("Wheel", 1f, 1f, typeof(CapsuleCollider), typeof(Rigidbody)) };
+			passenger = Body("Passenger", 0f, 2.5f, Good, "follower1", typeof(Hits), typeof(SpringJoint));
+			passenger.GetComponent<SpringJoint>().connectedBody = driver.GetComponent<Rigidbody>();
+			limo.passengerTethers = new[] { passenger.GetComponent<SpringJoint>(), passenger.GetComponent<SpringJoint>() };
+			Fill(limo);
+			GameObject cop = At("CopCar", -6f, 1.5f, typeof(Rigidbody), typeof(BoxCollider), typeof(Seeker), typeof(AudioSource), typeof(CopCarNavigator));
+			cop.layer = Bad;
+			cop.GetComponent<Rigidbody>().mass = 50f;
+			cop.GetComponent<Rigidbody>().drag = 3f;
+			cop.GetComponent<Rigidbody>().useGravity = false;
+			cop.GetComponent<BoxCollider>().size = new Vector3(2f, 1f, 1f);
+			car = cop.GetComponent<CopCarNavigator>();
+			car.health = 100f;
+			car.limo = body;
+			car.target = At("Ahead", 4f, 1.5f).transform;
+			car.target.parent = driver.transform;
+			Fill(car);
+		});
+
+		Drive(driver.GetComponent<Rigidbody>(), 3f, 12f);
+		Assert.False(car.isDead);
+		Drive(driver.GetComponent<Rigidbody>(), 3f, 14f);
+		Assert.True(car.isDead);
+		Assert.Same(car.wreckedSprite, car.carRenderer.sprite);
+		Assert.Null(passenger.GetComponent<SpringJoint>());
+		Assert.Equal(1000f, driver.GetComponent<Hits>().taken);
 	}
 }
