@@ -38,4 +38,27 @@ public class J20_RiotCops : LevelTest
 		Assert.NotNull(GameObject.Find("ShieldDrop"));
 		Assert.Contains(DecalDrawer.instance.decals, d => d.kind == "cop_corpse");
 	}
+
+	[Fact]
+	public void J20_SmartCopChasesHitsAndDiesIntoACorpse()
+	{
+		GameObject cop = null, player = null;
+		Engine.Build(() =>
+		{
+			Level();
+			Pools("Decoration/ShieldDrop", "Explosions/Melee Hit");
+			player = Body("Leader", 4f, 0.5f, Good, "Player", typeof(Damageable), typeof(Hits));
+			player.GetComponent<Rigidbody>().isKinematic = true;
+			cop = SmartCop(0f);
+		});
+		Engine.Run(2f);
+		Assert.True(player.GetComponent<Hits>().taken >= 4f);
+		Assert.Contains("baton_hit_1s", DarkTonic.MasterAudio.MasterAudio.Played);
+
+		cop.SendMessage("AttackHit", 30);
+		Engine.Run(0.2f);
+		Assert.Equal(21, cop.layer);
+		Assert.False(cop.GetComponent<Damageable>().alive);
+		Assert.NotNull(GameObject.Find("ShieldDrop"));
+	}
 }

@@ -45,4 +45,34 @@ public class J23_APCs : LevelTest
 		Assert.Null(apc.frontWheel.transform.parent);
 		Assert.NotNull(apc.rearWheel.GetComponent<DestructedWheel>());
 	}
+
+	[Fact]
+	public void J23_ACUnitBreaksInStagesUnderRubberBullets()
+	{
+		ACLogic ac = null;
+		Engine.Build(() =>
+		{
+			GameObject unit = At("ACUnit", 0f, 3f, typeof(SpriteRenderer), typeof(AudioSource), typeof(ACLogic));
+			ac = unit.GetComponent<ACLogic>();
+			ac.hitPoints = 8;
+			ac.damagedSprites = new[] { new Sprite(), new Sprite(), new Sprite() };
+			ac.bulletCatcher = At("BulletCatcher", 0f, 3f, typeof(BoxCollider), typeof(ACDistructor));
+			ac.bulletCatcher.GetComponent<BoxCollider>().isTrigger = true;
+			ac.bulletCatcher.transform.parent = unit.transform;
+			Fill(ac);
+		});
+		for (int i = 0; i < 8; i++)
+		{
+			At("RiotRubberBullet(Clone)", 0f, 3f, typeof(Rigidbody), typeof(BoxCollider));
+			Engine.Step(2);
+			if (i == 0)
+			{
+				Assert.False(ac.airFlow.activeSelf);
+				Assert.Same(ac.damagedSprites[0], ac.GetComponent<SpriteRenderer>().sprite);
+			}
+		}
+		Assert.False(ac.duct.activeSelf);
+		Assert.False(ac.bulletCatcher.activeSelf);
+		Assert.Same(ac.damagedSprites[2], ac.GetComponent<SpriteRenderer>().sprite);
+	}
 }

@@ -150,6 +150,7 @@ public abstract class LevelTest : TestBase, IDisposable
 	{
 		GameObject cop = Body("SmartRiotCop", x, 0.5f, Bad, "enemy", typeof(AudioSource), typeof(Damageable), typeof(Seeker), typeof(EnemyNavigator), typeof(SmartCopBehavior));
 		SmartCopBehavior c = cop.GetComponent<SmartCopBehavior>();
+		c.health = 25f;
 		c.anim = Part<tk2dSpriteAnimator>(cop);
 		c.anim.Library = Clips("riotcop_throw", "riotcop_attack");
 		c.bloodPs = Part<ParticleSystem>(cop);
