@@ -3,14 +3,13 @@ using Xunit;
 
 public class J26_TruckChase : LevelTest
 {
-	static GameObject Stump(float x)
+	static void Stump(float x)
 	{
 		GameObject stump = At("Stump", x, 1f, typeof(BoxCollider), typeof(AudioSource), typeof(StumpDestroyer));
 		stump.GetComponent<BoxCollider>().isTrigger = true;
 		StumpDestroyer s = stump.GetComponent<StumpDestroyer>();
 		s.gib1 = s.gib2 = s.gib3 = s.gib4 = s.gib5 = s.gib6 = At("Gib", x, 1f, typeof(Rigidbody));
 		Fill(s);
-		return stump;
 	}
 
 	/// <summary>The driver holds the vehicle at a speed until it passes x.</summary>

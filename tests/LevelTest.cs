@@ -9,14 +9,13 @@ using UnityEngine.EventSystems;
 /// </summary>
 public abstract class LevelTest : TestBase, IDisposable
 {
-	protected const int Good = 8, Bad = 9, Floor = 10, Decoration = 11;
+	protected const int Good = 8, Bad = 9, Floor = 10;
 
 	protected LevelTest()
 	{
 		Clear();
 		LayerMask.SetLayerName(Bad, "badguy");
 		LayerMask.SetLayerName(Floor, "floor");
-		LayerMask.SetLayerName(Decoration, "decoration");
 	}
 
 	void IDisposable.Dispose()
@@ -27,6 +26,8 @@ public abstract class LevelTest : TestBase, IDisposable
 
 	static void Clear()
 	{
+		LayerMask.SetLayerName(Bad, null);
+		LayerMask.SetLayerName(Floor, null);
 		GameManager.wait = false;
 		GameManager.currentInstance = null;
 		GameManager.currentLevel = 1f;
@@ -35,10 +36,10 @@ public abstract class LevelTest : TestBase, IDisposable
 		PoolMaster.Die();
 	}
 
-	/// <summary>Records the messages a crowd member takes: hits, death, and the truck speed it rides at.</summary>
+	/// <summary>Records the hits and the death a crowd member takes, and takes the truck speed it rides at.</summary>
 	public class Hits : MonoBehaviour
 	{
-		public float taken, truckSpeed;
+		public float taken;
 		public bool died;
 
 		void AttackHit(float damage)
@@ -48,7 +49,6 @@ public abstract class LevelTest : TestBase, IDisposable
 
 		void SetTruckTo(float speed)
 		{
-			truckSpeed = speed;
 		}
 
 		void JustFuckingDie()
