@@ -61,6 +61,14 @@ public static class LevelScene
 		LayerMask.SetLayerName(WallLayer, "wall");
 		LayerMask.SetLayerName(GacyLeaderLayer, "GacyLeader");
 		LayerMask.SetLayerName(CorpseLayer, "corpse");
+		// The crowd runs through itself, and its thrown weapons leave through it.
+		foreach (int a in new[] { FriendlyLayer, PlayerLayer, ProjectileLayer })
+		{
+			foreach (int b in new[] { FriendlyLayer, PlayerLayer })
+			{
+				Physics.IgnoreLayerCollision(a, b);
+			}
+		}
 	}
 
 	public static GameObject Obj(string name, Transform parent, params Type[] components)
@@ -449,6 +457,7 @@ public static class LevelScene
 		GameObject go = Body(name, parent, position, leader ? PlayerLayer : FriendlyLayer);
 		go.tag = leader ? "Player" : "follower" + leaderNumber;
 		go.AddComponent<dummyNavmesh>();
+		go.AddComponent<Damageable>();
 		FollowLeader fl = go.AddComponent<FollowLeader>();
 		fl.leaderNumber = leaderNumber;
 		fl.playerControlled = leader;

@@ -20,6 +20,7 @@ namespace UnityEngine
 
 		static bool hooked;
 		static HashSet<long> ignored = new HashSet<long>();
+		static HashSet<int> ignoredLayers = new HashSet<int>();
 		static Dictionary<long, Pair> touching = new Dictionary<long, Pair>();
 
 		class Shape
@@ -48,6 +49,7 @@ namespace UnityEngine
 			Engine.Resetting += () =>
 			{
 				ignored.Clear();
+				ignoredLayers.Clear();
 				touching.Clear();
 				gravity = new Vector3(0f, -9.81f, 0f);
 			};
@@ -73,6 +75,24 @@ namespace UnityEngine
 			{
 				ignored.Remove(Key(collider1, collider2));
 			}
+		}
+
+		// The project's layer collision matrix (the host sets it): bodies and triggers on these two layers never touch.
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+		{
+			if (ignore)
+			{
+				ignoredLayers.Add(LayerKey(layer1, layer2));
+			}
+			else
+			{
+				ignoredLayers.Remove(LayerKey(layer1, layer2));
+			}
+		}
+
+		static int LayerKey(int a, int b)
+		{
+			return Math.Min(a, b) * 32 + Math.Max(a, b);
 		}
 
 		// ---- the step ----
@@ -160,7 +180,7 @@ namespace UnityEngine
 
 		static bool Ignored(Shape a, Shape b, HashSet<long> jointPairs)
 		{
-			if (ignored.Contains(Key(a.collider, b.collider)))
+			if (ignored.Contains(Key(a.collider, b.collider)) || ignoredLayers.Contains(LayerKey(a.collider.gameObject.layer, b.collider.gameObject.layer)))
 			{
 				return true;
 			}
