@@ -138,6 +138,10 @@ public static class LevelScene
 				clips.Add(Clip(name.Replace("_male", string.Empty).Replace("_fem", string.Empty) + "death", 6, false, false));
 			}
 		}
+		foreach (string action in new[] { "idle", "chat", "run", "jump" })
+		{
+			clips.Add(Clip("civ_fem_" + action, 4, true, false));
+		}
 		foreach (string action in new[] { "idle", "run", "dead" })
 		{
 			clips.Add(Clip("riotcop_" + action, 4, true, false));
@@ -214,6 +218,7 @@ public static class LevelScene
 		follow._UI = Obj("UI", cameraman.transform);
 		GameObject main = Obj("Main Camera", cameraman.transform, typeof(Camera), typeof(ObliqueProjection), typeof(ScreenShake), typeof(shaker), typeof(OLDTVFilter), typeof(AudioListener));
 		main.tag = "MainCamera";
+		Obj("Perspective", cameraman.transform, typeof(PerspectiveChanger)).GetComponent<PerspectiveChanger>().cameras = new ObliqueProjection[] { main.GetComponent<ObliqueProjection>() };
 		GameObject menuCamera = Obj("MenuCamera", cameraParent, typeof(Camera));
 		menuCamera.tag = "MainCamera";
 
@@ -227,11 +232,15 @@ public static class LevelScene
 		box.sourceA = sources[0];
 		box.sourceB = sources[1];
 		box.noiseBus = sources[2];
-		box.tracks = Clips(4);
-		box.loseMusic = new AudioClip();
-		box.loseSting = new AudioClip();
-		box.winSong = new AudioClip();
-		box.bossMusic = new AudioClip();
+		foreach (AudioSource source in sources)
+		{
+			source.loop = true;
+		}
+		box.tracks = new AudioClip[] { new AudioClip("Calm", 60f), new AudioClip("Marching", 60f), new AudioClip("Fighting", 60f), new AudioClip("Rioting", 60f) };
+		box.loseMusic = new AudioClip("Lost", 60f);
+		box.loseSting = new AudioClip("LoseSting", 2f);
+		box.winSong = new AudioClip("Won", 60f);
+		box.bossMusic = new AudioClip("Boss", 60f);
 
 		if (GameObject.Find("MasterAudio") == null)
 		{

@@ -11,7 +11,11 @@ public abstract class LevelTest : TestBase
 {
 	protected const string Level = "level 1-1";
 
-	protected static void Load(string scene)
+	/// <summary>
+	/// Loads the scene and runs its first second; players sets the stand-alone menu's test player
+	/// count, and before changes the scene before its first frame.
+	/// </summary>
+	protected static void Load(string scene, int players = 1, System.Action before = null)
 	{
 		SceneManager.buildList.AddRange(new[] { "TeamLogo", "TitleScreen", "Manifesto", "Overworld" });
 		foreach (string world in new[] { "1", "2", "3", "4" })
@@ -31,6 +35,9 @@ public abstract class LevelTest : TestBase
 		};
 		SceneManager.LoadScene(scene);
 		SceneManager.RunPendingLoad();
+		GameObject.Find("StandAloneTestingObjects").GetComponent<TestingVariables>().NumberOfPlayers = players;
+		if (before != null)
+			before();
 		// The leader claims the flag on the first physics step and signals for a second.
 		Engine.Run(1.1f);
 	}
@@ -41,6 +48,22 @@ public abstract class LevelTest : TestBase
 		InputDevice.SetAxis("Horizontal", horizontal);
 		Engine.Run(seconds);
 		InputDevice.SetAxis("Horizontal", 0f);
+	}
+
+	/// <summary>Deals damage the way a riot cop's baton does.</summary>
+	protected static void Hit(GameObject target, float damage)
+	{
+		target.GetComponent<Damageable>().Damage(damage);
+		Engine.Step();
+	}
+
+	/// <summary>Kills every follower of that leader.</summary>
+	protected static void KillFollowers(int leaderNumber)
+	{
+		foreach (GameObject follower in Tagged("follower" + leaderNumber))
+		{
+			Hit(follower, 1000f);
+		}
 	}
 
 	protected static GameObject[] Tagged(string tag)

@@ -1,0 +1,24 @@
+using UnityEngine;
+using Xunit;
+
+public class J18_Camera : LevelTest
+{
+	[Fact]
+	public void J18_TheCameraFollowsTheLeaderRumblesOnImpactsAndScrollsTheBackground()
+	{
+		Load(Level);
+		Transform cameraman = GameObject.Find("Cameraman").transform;
+		Walk(1f, 1.5f);
+		Engine.Run(0.5f);
+		Assert.InRange(cameraman.position.x, CrowdManager.currentLeader1.position.x - 0.2f, CrowdManager.currentLeader1.position.x + 0.2f);
+		Assert.True(GameObject.Find("Far").transform.position.x < GameObject.Find("Street").transform.position.x - 1f);
+
+		// A heavy prop that lands shakes the camera and rumbles the pads.
+		GameObject crate = new GameObject("Crate", typeof(Rigidbody), typeof(BoxCollider), typeof(AudioSource), typeof(rumbleOnCollide));
+		crate.transform.position = CrowdManager.currentLeader1.position + new Vector3(2f, 3f, -2f);
+		Engine.Run(1f);
+		Assert.True(crate.GetComponent<rumbleOnCollide>().hasRumbled);
+		Assert.True(Rewired.ReInput.players.GetPlayer(0).GetVibration(0) > 0f);
+		Assert.NotEqual(Vector3.zero, GameObject.Find("Main Camera").transform.localPosition);
+	}
+}

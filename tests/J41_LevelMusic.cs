@@ -1,0 +1,33 @@
+using UnityEngine;
+using Xunit;
+
+public class J41_LevelMusic : LevelTest
+{
+	[Fact]
+	public void J41_FightingRaisesTheMusicCalmLowersItAndGameOverPlaysTheLoseMusic()
+	{
+		Load(Level);
+		MusicBox music = Get<MusicBox>("MusicBox");
+		Assert.Equal("Calm", music.sourceA.clip.name);
+		Assert.True(music.sourceA.isPlaying);
+
+		// A blow on a riot cop brings in the fighting track, faded in over the calm one.
+		Hit(GameObject.Find("Riot Cop"), 1f);
+		Engine.Run(2f);
+		Assert.Equal(2, music.currentTrack);
+		Assert.Equal("Fighting", music.sourceB.clip.name);
+		Assert.Equal(1f, music.sourceB.volume);
+		Assert.Equal(0f, music.sourceA.volume);
+
+		// Ten quiet seconds let it step down a track.
+		Engine.Run(12f);
+		Assert.Equal(1, music.currentTrack);
+
+		KillFollowers(1);
+		Hit(CrowdManager.currentLeader1.gameObject, 1000f);
+		Assert.Equal("LoseSting", music.sourceA.clip.name);
+		Engine.Run(1f);
+		Assert.Equal("Lost", music.sourceA.clip.name);
+		Assert.True(music.sourceA.loop && music.sourceA.isPlaying);
+	}
+}
