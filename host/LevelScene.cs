@@ -519,9 +519,13 @@ public static class LevelScene
 		}
 		else
 		{
-			// The leader's target and reticle, found by name as the scene would wire them.
+			// The leader's target and reticle, found by name as the scene would wire them; its own
+			// "Target" child is what AltMovement looks for if it is made leader.
 			fl.target = Named("Target" + number).GetComponent<FollowDistance>();
 			fl.reticule = Named("Reticle" + number).transform;
+			GameObject own = Obj("Target", go.transform, typeof(FollowDistance));
+			own.tag = "Target";
+			own.transform.localPosition = new Vector3(0f, 0.8f, 0f);
 		}
 		return go;
 	}

@@ -30,6 +30,10 @@ public class J15_LeaderSuccession : LevelTest
 		Engine.Run(1f);
 		Walk(1f, 1f);
 		Assert.True(leader.position.x > x + 2f);
+		InputDevice.SetAxis("HorizontalTarget", 1f);
+		InputDevice.Hold("Fire1", 30);
+		Engine.Run(0.5f);
+		Assert.False(leader.GetComponent<FollowLeader>().dead);
 	}
 
 	[Fact]
