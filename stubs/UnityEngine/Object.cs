@@ -95,9 +95,13 @@ namespace UnityEngine
 			{
 				go = ((Component)target).gameObject;
 			}
-			if (go != null)
+			if (go != null && go.transform.parent == null)
 			{
-				go.transform.root.gameObject.keptOnLoad = true;
+				go.keptOnLoad = true;
+			}
+			else if (go != null)
+			{
+				Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
 			}
 		}
 
