@@ -18,23 +18,31 @@ public class J11_GameOver : CrowdLevelTest
 		Assert.True(GameObject.Find("GameOverText").activeSelf);
 		Assert.False(crowd.ammoText.gameObject.activeInHierarchy);
 
-		// No game file sets the retry; the crowd manager's statics are where it is asked for.
+		// The screen takes input after a second; Jump asks for the retry.
 		float noise = crowd.tvFilter.staticMagnetude;
-		CrowdManager.transitioningToRetry = true;
-		CrowdManager.transitioning = true;
-		try
-		{
-			Engine.Step(10);
-			Assert.True(crowd.tvFilter.staticMagnetude > noise);
-			Engine.Run(1f);
-		}
-		finally
-		{
-			CrowdManager.transitioningToRetry = false;
-		}
+		InputDevice.Press("Jump");
+		Engine.Step();
+		Assert.False(CrowdManager.transitioning);
+		Engine.Run(0.4f);
+		InputDevice.Press("Jump");
+		Engine.Step(10);
+		Assert.True(crowd.tvFilter.staticMagnetude > noise);
+		Engine.Run(1f);
 		Assert.Equal(Level, SceneManager.GetActiveScene().name);
 		Assert.NotSame(crowd, CrowdManager.instance());
 		Assert.False(CrowdManager.instance().gameOver);
 		Assert.Equal(3, Tagged("follower1").Length);
+	}
+
+	[Fact]
+	public void J11_PunchOnTheGameOverScreenLeavesForTheOverworld()
+	{
+		Load(Level);
+		KillFollowers(1);
+		Hit(GameObject.Find("Player 1"), 1000f);
+		Engine.Run(0.4f);
+		InputDevice.Press("Punch");
+		Engine.Run(1f);
+		Assert.Equal("Overworld", SceneManager.GetActiveScene().name);
 	}
 }
