@@ -18,7 +18,6 @@ public abstract class CrowdLevelTest : TestBase
 	protected static void Load(string scene, int players = 1, System.Action before = null)
 	{
 		Scenes.Register();
-		CrowdManager.transitioningToRetry = false;
 		SceneManager.LoadScene(scene);
 		SceneManager.RunPendingLoad();
 		GameObject.Find("StandAloneTestingObjects").GetComponent<TestingVariables>().NumberOfPlayers = players;

@@ -11,9 +11,9 @@ public class J20_RiotCops : LevelTest
 		{
 			Level();
 			Pools("Projectiles/Cannister", "Decoration/ShieldDrop", "Explosions/Melee Hit");
-			player = Body("Leader", 4f, 0.5f, Good, "Player", typeof(Damageable), typeof(Hits));
+			player = Solid("Leader", new Vector3(4f, 0.5f), Good, "Player", typeof(Damageable), typeof(Heard));
 			player.GetComponent<Rigidbody>().isKinematic = true;
-			cop = Body("RiotCop", 0f, 0.5f, Bad, "enemy", typeof(AudioSource), typeof(Seeker), typeof(EnemyNavigator), typeof(CopBehavior));
+			cop = Solid("RiotCop", new Vector3(0f, 0.5f), Bad, "enemy", typeof(AudioSource), typeof(Seeker), typeof(EnemyNavigator), typeof(CopBehavior));
 			CopBehavior c = cop.GetComponent<CopBehavior>();
 			c.anim = Part<tk2dSpriteAnimator>(cop);
 			c.anim.Library = Clips("riotcop_throw", "riotcop_attack");
@@ -30,7 +30,7 @@ public class J20_RiotCops : LevelTest
 
 		Engine.Run(2f);
 		Assert.True(GameObject.Find("Cannister").GetComponent<Rigidbody>().velocity.x > 0f);
-		Assert.True(player.GetComponent<Hits>().taken >= 11f);
+		Assert.True(player.GetComponent<Heard>().taken >= 11f);
 
 		cop.SendMessage("AttackHit", 30);
 		Engine.Run(0.2f);
@@ -47,12 +47,12 @@ public class J20_RiotCops : LevelTest
 		{
 			Level();
 			Pools("Decoration/ShieldDrop", "Explosions/Melee Hit");
-			player = Body("Leader", 4f, 0.5f, Good, "Player", typeof(Damageable), typeof(Hits));
+			player = Solid("Leader", new Vector3(4f, 0.5f), Good, "Player", typeof(Damageable), typeof(Heard));
 			player.GetComponent<Rigidbody>().isKinematic = true;
 			cop = SmartCop(0f);
 		});
 		Engine.Run(2f);
-		Assert.True(player.GetComponent<Hits>().taken >= 4f);
+		Assert.True(player.GetComponent<Heard>().taken >= 4f);
 		Assert.Contains("baton_hit_1s", DarkTonic.MasterAudio.MasterAudio.Played);
 
 		cop.SendMessage("AttackHit", 30);

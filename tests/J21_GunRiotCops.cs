@@ -10,22 +10,21 @@ public class J21_GunRiotCops : LevelTest
 		Engine.Build(() =>
 		{
 			Level();
-			player = Body("Leader", 8f, 0.5f, Good, "Player", typeof(Hits));
-			GameObject bullet = Body("RiotRubberBullet", 0f, 0f, 0, "Untagged", typeof(RubberBulletScript));
+			player = Solid("Leader", new Vector3(8f, 0.5f), Good, "Player", typeof(Heard));
+			GameObject bullet = Solid("RiotRubberBullet", Vector3.zero, 0, "Untagged", typeof(RubberBulletScript));
 			bullet.GetComponent<Rigidbody>().useGravity = false;
 			bullet.GetComponent<BoxCollider>().size = Vector3.one * 0.2f;
 			RubberBulletScript b = bullet.GetComponent<RubberBulletScript>();
 			b.Damage = 10f;
-			b.bloodSplatter = Engine.Prefab(new GameObject("Blood"));
-			cop = Body("GunCop", 0f, 0.5f, Bad, "enemy", typeof(Animator), typeof(SpriteRenderer), typeof(AudioSource), typeof(Damageable), typeof(FlashWhite), typeof(RiotCopGunScript));
+			b.bloodSplatter = Prefab("Blood");
+			cop = Solid("GunCop", new Vector3(0f, 0.5f), Bad, "enemy", typeof(Animator), typeof(SpriteRenderer), typeof(AudioSource), typeof(Damageable), typeof(FlashWhite), typeof(RiotCopGunScript));
 			cop.GetComponent<FlashWhite>().additionalRenderers = new Renderer[0];
 			RiotCopGunScript c = cop.GetComponent<RiotCopGunScript>();
 			c.Health = 10;
 			c.Speed = 2f;
 			c.XDistance = 10f;
 			c.Projectile = Engine.Prefab(bullet);
-			c.SpawnPoint = At("SpawnPoint", 0.8f, 0.8f).transform;
-			c.SpawnPoint.parent = cop.transform;
+			c.SpawnPoint = Put("SpawnPoint", new Vector3(0.8f, 0.8f), cop.transform).transform;
 			c.GunPop = new GameObject("GunPop");
 			c.bulletCaseSpitter = Part<ParticleSystem>(cop);
 			c.ExclaimationPoint = Part<SpriteRenderer>(cop);
@@ -33,7 +32,7 @@ public class J21_GunRiotCops : LevelTest
 		});
 
 		Engine.Run(3.2f);
-		Assert.Equal(10f, player.GetComponent<Hits>().taken);
+		Assert.Equal(10f, player.GetComponent<Heard>().taken);
 		Assert.Contains("riotcop_gunshot", DarkTonic.MasterAudio.MasterAudio.Played);
 
 		cop.SendMessage("AttackHit", 30);

@@ -13,10 +13,9 @@ public class J22_ArenaWaves : LevelTest
 		{
 			Level();
 			Pool("Bad Guys", SmartCop(0f), 6);
-			player = Body("Leader", 10f, 0.5f, Good, "Player");
-			arena = At("Arena", 20f, 0.5f, typeof(BoxCollider), typeof(InstanceController)).GetComponent<InstanceController>();
+			player = Solid("Leader", new Vector3(10f, 0.5f), Good, "Player");
+			arena = Trigger("Arena", new Vector3(20f, 0.5f), typeof(InstanceController)).GetComponent<InstanceController>();
 			arena.instanceTrigger = arena.GetComponent<BoxCollider>();
-			arena.instanceTrigger.isTrigger = true;
 			arena.xBounds = new[] { -15f, 15f };
 			Vector3[] patrol = { new Vector3(8f, 0f, 0f) };
 			arena.spawnContents = new[]

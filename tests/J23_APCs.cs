@@ -5,8 +5,7 @@ public class J23_APCs : LevelTest
 {
 	static tk2dSpriteAnimator Wheel(GameObject apc, float x, Rigidbody body)
 	{
-		GameObject wheel = At("Wheel", x, 0.5f, typeof(tk2dSpriteAnimator), typeof(Rigidbody), typeof(SphereCollider), typeof(Damageable), typeof(SpringJoint));
-		wheel.transform.parent = apc.transform;
+		GameObject wheel = Put("Wheel", new Vector3(x, 0.5f), apc.transform, "Untagged", typeof(tk2dSpriteAnimator), typeof(Rigidbody), typeof(SphereCollider), typeof(Damageable), typeof(SpringJoint));
 		wheel.GetComponent<Rigidbody>().isKinematic = true;
 		wheel.GetComponent<SpringJoint>().connectedBody = body;
 		return wheel.GetComponent<tk2dSpriteAnimator>();
@@ -20,7 +19,7 @@ public class J23_APCs : LevelTest
 		{
 			Level();
 			Pool("Bad Guys", SmartCop(0f), 3);
-			GameObject van = Body("APC", 40f, 1f, Bad, "Untagged", typeof(AudioSource), typeof(Damageable), typeof(APC));
+			GameObject van = Solid("APC", new Vector3(40f, 1f), Bad, "Untagged", typeof(AudioSource), typeof(Damageable), typeof(APC));
 			van.GetComponent<BoxCollider>().size = new Vector3(4f, 2f, 2f);
 			apc = van.GetComponent<APC>();
 			apc.body = Part<tk2dSpriteAnimator>(van);
@@ -30,7 +29,7 @@ public class J23_APCs : LevelTest
 			apc._speedMultiplier = 1f;
 			apc.explodeSound = new AudioClip();
 			apc.badGuys = new GameObject[3];
-			apc.target = At("Stop", 10f, 0f).transform;
+			apc.target = Put("Stop", new Vector3(10f, 0f)).transform;
 		});
 
 		Engine.Run(4f);
@@ -52,18 +51,17 @@ public class J23_APCs : LevelTest
 		ACLogic ac = null;
 		Engine.Build(() =>
 		{
-			GameObject unit = At("ACUnit", 0f, 3f, typeof(SpriteRenderer), typeof(AudioSource), typeof(ACLogic));
+			GameObject unit = Put("ACUnit", new Vector3(0f, 3f), null, "Untagged", typeof(SpriteRenderer), typeof(AudioSource), typeof(ACLogic));
 			ac = unit.GetComponent<ACLogic>();
 			ac.hitPoints = 8;
 			ac.damagedSprites = new[] { new Sprite(), new Sprite(), new Sprite() };
-			ac.bulletCatcher = At("BulletCatcher", 0f, 3f, typeof(BoxCollider), typeof(ACDistructor));
-			ac.bulletCatcher.GetComponent<BoxCollider>().isTrigger = true;
+			ac.bulletCatcher = Trigger("BulletCatcher", new Vector3(0f, 3f), typeof(ACDistructor));
 			ac.bulletCatcher.transform.parent = unit.transform;
 			Fill(ac);
 		});
 		for (int i = 0; i < 8; i++)
 		{
-			At("RiotRubberBullet(Clone)", 0f, 3f, typeof(Rigidbody), typeof(BoxCollider));
+			Put("RiotRubberBullet(Clone)", new Vector3(0f, 3f), null, "Untagged", typeof(Rigidbody), typeof(BoxCollider));
 			Engine.Step(2);
 			if (i == 0)
 			{

@@ -6,15 +6,14 @@ public class J24_MiniBosses : LevelTest
 {
 	static MiniBossBarrierScript Gate(float x)
 	{
-		GameObject gate = At("Gate", x, 1f, typeof(BoxCollider), typeof(Animator), typeof(AudioSource), typeof(MiniBossBarrierScript));
-		gate.GetComponent<BoxCollider>().isTrigger = true;
+		GameObject gate = Trigger("Gate", new Vector3(x, 1f), typeof(Animator), typeof(AudioSource), typeof(MiniBossBarrierScript));
 		gate.GetComponent<MiniBossBarrierScript>().releaseable = true;
 		return gate.GetComponent<MiniBossBarrierScript>();
 	}
 
 	static GameObject Mech(Type type, GameObject gate, GameObject wreckage)
 	{
-		GameObject go = Body("Mech", 10f, 0.5f, Bad, "enemy", typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(AudioSource), typeof(Damageable), type);
+		GameObject go = Solid("Mech", new Vector3(10f, 0.5f), Bad, "enemy", typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(AudioSource), typeof(Damageable), type);
 		dynamic m = go.GetComponent(type);
 		m.health = 100f;
 		m.miniBossTrap = gate;
@@ -26,10 +25,10 @@ public class J24_MiniBosses : LevelTest
 		m.groundMask = (LayerMask)(1 << Floor);
 		m.pathBlockers = new GameObject("PathBlockers");
 		m.wreckage = wreckage;
-		m.pilot = Body("Pilot", 10f, 1f, Good, "Untagged");
+		m.pilot = Solid("Pilot", new Vector3(10f, 1f), Good, "Untagged");
 		m.pilot.SetActive(false);
 		m.pilot.transform.parent = go.transform;
-		m.explodeAnim = m.bigExplosionPrefab = Engine.Prefab(new GameObject("Boom"));
+		m.explodeAnim = m.bigExplosionPrefab = Prefab("Boom");
 		return go;
 	}
 
@@ -42,7 +41,7 @@ public class J24_MiniBosses : LevelTest
 		Engine.Build(() =>
 		{
 			Level();
-			player = Body("Leader", 0f, 0.5f, Good, "Player");
+			player = Solid("Leader", new Vector3(0f, 0.5f), Good, "Player");
 			gate = Gate(4f);
 			mech = Mech(typeof(AtlasBehavior), gate.gameObject, wreckage);
 		});
@@ -69,13 +68,11 @@ public class J24_MiniBosses : LevelTest
 		Engine.Build(() =>
 		{
 			Level();
-			player = Body("Leader", 0f, 0.5f, Good, "Player");
+			player = Solid("Leader", new Vector3(0f, 0.5f), Good, "Player");
 			sawGate = Gate(4f);
 			mech = Mech(typeof(AtlasBehaviorChainsaw), sawGate.gameObject, new GameObject("Wreckage"));
 			trapGate = Gate(20f);
-			GameObject trap = At("Release", 30f, 1f, typeof(BoxCollider), typeof(ReleaseTrap));
-			trap.GetComponent<BoxCollider>().isTrigger = true;
-			trap.transform.parent = trapGate.transform;
+			Trigger("Release", new Vector3(30f, 1f), typeof(ReleaseTrap)).transform.parent = trapGate.transform;
 		});
 		Engine.Step(3);
 		mech.SendMessage("AttackHit", 150f);

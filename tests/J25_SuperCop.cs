@@ -10,9 +10,9 @@ public class J25_SuperCop : LevelTest
 		Engine.Build(() =>
 		{
 			Level();
-			player = Body("Leader", 12f, 0.5f, Good, "Player", typeof(Hits));
+			player = Solid("Leader", new Vector3(12f, 0.5f), Good, "Player", typeof(Heard));
 			player.GetComponent<Rigidbody>().isKinematic = true;
-			cop = At("SuperCop", 0f, 1f, typeof(Rigidbody), typeof(CapsuleCollider), typeof(Animator), typeof(SpriteRenderer), typeof(AudioSource), typeof(Damageable), typeof(FlashWhite), typeof(SuperCopLogic));
+			cop = Put("SuperCop", new Vector3(0f, 1f), null, "Untagged", typeof(Rigidbody), typeof(CapsuleCollider), typeof(Animator), typeof(SpriteRenderer), typeof(AudioSource), typeof(Damageable), typeof(FlashWhite), typeof(SuperCopLogic));
 			cop.layer = Bad;
 			cop.GetComponent<Rigidbody>().mass = 3f;
 			cop.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
@@ -22,12 +22,10 @@ public class J25_SuperCop : LevelTest
 			c.whoToHurt = 1 << Good;
 			c.audioSource = cop.GetComponent<AudioSource>();
 			c.jumpAndLandClips = c.meleeClips = c.meleeMissClips = c.DeathClips = new[] { new AudioClip(), new AudioClip() };
-			GameObject start = At("StartTrigger", 5f, 1f, typeof(BoxCollider), typeof(SuperCopStartTrigger));
-			start.GetComponent<BoxCollider>().isTrigger = true;
+			GameObject start = Trigger("StartTrigger", new Vector3(5f, 1f), typeof(SuperCopStartTrigger));
 			start.GetComponent<BoxCollider>().size = new Vector3(3f, 3f, 3f);
 			start.transform.parent = cop.transform;
-			GameObject melee = At("MeleeDetect", 1f, 1f, typeof(BoxCollider), typeof(SuperCopMeleeDetect));
-			melee.GetComponent<BoxCollider>().isTrigger = true;
+			GameObject melee = Trigger("MeleeDetect", new Vector3(1f, 1f), typeof(SuperCopMeleeDetect));
 			melee.GetComponent<BoxCollider>().size = new Vector3(0.4f, 1f, 1f);
 			melee.transform.parent = cop.transform;
 			c.meleeDetectorTransform = melee.transform;
@@ -36,7 +34,7 @@ public class J25_SuperCop : LevelTest
 		player.transform.position = new Vector3(5f, 0.5f, 0f);
 		Engine.Step(2);
 		Animator anim = cop.GetComponent<Animator>();
-		Hits hits = player.GetComponent<Hits>();
+		Heard hits = player.GetComponent<Heard>();
 		Assert.Contains("jump", anim.triggers);
 
 		cop.SendMessage("DelayedJump");

@@ -5,11 +5,14 @@ public class J26_TruckChase : LevelTest
 {
 	static void Stump(float x)
 	{
-		GameObject stump = At("Stump", x, 1f, typeof(BoxCollider), typeof(AudioSource), typeof(StumpDestroyer));
-		stump.GetComponent<BoxCollider>().isTrigger = true;
-		StumpDestroyer s = stump.GetComponent<StumpDestroyer>();
-		s.gib1 = s.gib2 = s.gib3 = s.gib4 = s.gib5 = s.gib6 = At("Gib", x, 1f, typeof(Rigidbody));
+		StumpDestroyer s = Trigger("Stump", new Vector3(x, 1f), typeof(AudioSource), typeof(StumpDestroyer)).GetComponent<StumpDestroyer>();
+		s.gib1 = s.gib2 = s.gib3 = s.gib4 = s.gib5 = s.gib6 = Put("Gib", new Vector3(x, 1f), null, "Untagged", typeof(Rigidbody));
 		Fill(s);
+	}
+
+	static GameObject Wheel(float x)
+	{
+		return Put("Wheel", new Vector3(x, 1f), null, "Untagged", typeof(CapsuleCollider), typeof(Rigidbody));
 	}
 
 	/// <summary>The driver holds the vehicle at a speed until it passes x.</summary>
@@ -27,37 +30,33 @@ public class J26_TruckChase : LevelTest
 	{
 		GameObject driver = null;
 		SuperTruckLogic truck = null;
-		Hits[] riders = new Hits[2];
+		Heard[] riders = new Heard[2];
 		PoolManager tiles = null;
 		Engine.Build(() =>
 		{
 			Level();
-			driver = At("Player Actor", 0f, 1.5f, typeof(Rigidbody), typeof(BoxCollider), typeof(Hits));
-			driver.tag = "Player";
+			driver = Put("Player Actor", new Vector3(0f, 1.5f), null, "Player", typeof(Rigidbody), typeof(BoxCollider), typeof(Heard));
 			driver.GetComponent<Rigidbody>().useGravity = false;
-			GameObject body = At("Truck", 0f, 1.5f, typeof(BoxCollider), typeof(SpriteRenderer), typeof(Animator), typeof(AudioSource), typeof(SuperTruckLogic));
-			body.transform.parent = driver.transform;
-			truck = body.GetComponent<SuperTruckLogic>();
+			truck = Put("Truck", new Vector3(0f, 1.5f), driver.transform, "Untagged", typeof(BoxCollider), typeof(SpriteRenderer), typeof(Animator), typeof(AudioSource), typeof(SuperTruckLogic)).GetComponent<SuperTruckLogic>();
 			truck._rigidbody = driver.GetComponent<Rigidbody>();
-			truck.wheels = new[] { At("Wheel", -1f, 1f, typeof(CapsuleCollider), typeof(Rigidbody)), At("Wheel", 1f, 1f, typeof(CapsuleCollider), typeof(Rigidbody)) };
+			truck.wheels = new[] { Wheel(-1f), Wheel(1f) };
 			truck.passengerTethers = new SpringJoint[2];
 			for (int i = 0; i < 2; i++)
 			{
-				GameObject rider = Body("Passenger", -0.5f + i, 2.5f, Good, "follower1", typeof(Hits), typeof(SpringJoint));
+				GameObject rider = Solid("Passenger", new Vector3(-0.5f + i, 2.5f), Good, "follower1", typeof(Heard), typeof(SpringJoint));
 				rider.GetComponent<SpringJoint>().connectedBody = driver.GetComponent<Rigidbody>();
 				truck.passengerTethers[i] = rider.GetComponent<SpringJoint>();
-				riders[i] = rider.GetComponent<Hits>();
+				riders[i] = rider.GetComponent<Heard>();
 			}
 			Fill(truck);
-			tiles = At("PoolManager", 0f, 0f, typeof(PoolManager)).GetComponent<PoolManager>();
+			tiles = Make("PoolManager", typeof(PoolManager)).GetComponent<PoolManager>();
 			tiles.SpawnDistance = 30f;
 			tiles.ExistingTileLimit = 3;
-			tiles.LastExistingTile = At("FirstTile", 0f, 0f);
-			tiles.PropaneTiles = new[] { Engine.Prefab(new GameObject("PropaneTile")) };
-			tiles.OneObstacleTiles = new[] { Engine.Prefab(new GameObject("StumpTile")) };
+			tiles.LastExistingTile = Make("FirstTile");
+			tiles.PropaneTiles = new[] { Prefab("PropaneTile") };
+			tiles.OneObstacleTiles = new[] { Prefab("StumpTile") };
 			tiles.AreaLiberated = new GameObject("AreaLiberated");
-			GameObject next = At("SpawnTile", 5f, 1.5f, typeof(BoxCollider), typeof(SpawnTileScript));
-			next.GetComponent<BoxCollider>().isTrigger = true;
+			Trigger("SpawnTile", new Vector3(5f, 1.5f), typeof(SpawnTileScript));
 			for (int i = 0; i < 4; i++)
 				Stump(10f + 6f * i);
 		});
@@ -76,7 +75,7 @@ public class J26_TruckChase : LevelTest
 		Drive(car, 8f, 30f);
 		Assert.Same(truck.wreckedSprite, truck.GetComponent<SpriteRenderer>().sprite);
 		Assert.True(truck.wheels[0] == null);
-		Assert.True(driver.GetComponent<Hits>().died);
+		Assert.True(driver.GetComponent<Heard>().died);
 		Assert.Equal(1000f, riders[1].taken);
 	}
 
@@ -88,21 +87,19 @@ public class J26_TruckChase : LevelTest
 		Engine.Build(() =>
 		{
 			Level();
-			driver = At("Player Actor", 0f, 1.5f, typeof(Rigidbody), typeof(Hits));
-			driver.tag = "Player";
+			driver = Put("Player Actor", new Vector3(0f, 1.5f), null, "Player", typeof(Rigidbody), typeof(Heard));
 			driver.GetComponent<Rigidbody>().useGravity = false;
-			GameObject body = At("Limo", 0f, 1.5f, typeof(BoxCollider), typeof(SpriteRenderer), typeof(Animator), typeof(AudioSource), typeof(SuperLimoLogic));
-			body.GetComponent<BoxCollider>().isTrigger = true;
+			GameObject body = Trigger("Limo", new Vector3(0f, 1.5f), typeof(SpriteRenderer), typeof(Animator), typeof(AudioSource), typeof(SuperLimoLogic));
 			body.GetComponent<BoxCollider>().size = new Vector3(2f, 1f, 1f);
 			body.transform.parent = driver.transform;
 			SuperLimoLogic limo = body.GetComponent<SuperLimoLogic>();
 			limo._rigidbody = driver.GetComponent<Rigidbody>();
-			limo.wheels = new[] { At("Wheel", -1f, 1f, typeof(CapsuleCollider), typeof(Rigidbody)), At("Wheel", 1f, 1f, typeof(CapsuleCollider), typeof(Rigidbody)) };
-			passenger = Body("Passenger", 0f, 2.5f, Good, "follower1", typeof(Hits), typeof(SpringJoint));
+			limo.wheels = new[] { Wheel(-1f), Wheel(1f) };
+			passenger = Solid("Passenger", new Vector3(0f, 2.5f), Good, "follower1", typeof(Heard), typeof(SpringJoint));
 			passenger.GetComponent<SpringJoint>().connectedBody = driver.GetComponent<Rigidbody>();
 			limo.passengerTethers = new[] { passenger.GetComponent<SpringJoint>(), passenger.GetComponent<SpringJoint>() };
 			Fill(limo);
-			GameObject cop = At("CopCar", -6f, 1.5f, typeof(Rigidbody), typeof(BoxCollider), typeof(Seeker), typeof(AudioSource), typeof(CopCarNavigator));
+			GameObject cop = Put("CopCar", new Vector3(-6f, 1.5f), null, "Untagged", typeof(Rigidbody), typeof(BoxCollider), typeof(Seeker), typeof(AudioSource), typeof(CopCarNavigator));
 			cop.layer = Bad;
 			cop.GetComponent<Rigidbody>().mass = 50f;
 			cop.GetComponent<Rigidbody>().drag = 3f;
@@ -111,8 +108,7 @@ public class J26_TruckChase : LevelTest
 			car = cop.GetComponent<CopCarNavigator>();
 			car.health = 100f;
 			car.limo = body;
-			car.target = At("Ahead", 4f, 1.5f).transform;
-			car.target.parent = driver.transform;
+			car.target = Put("Ahead", new Vector3(4f, 1.5f), driver.transform).transform;
 			Fill(car);
 		});
 
@@ -122,6 +118,6 @@ public class J26_TruckChase : LevelTest
 		Assert.True(car.isDead);
 		Assert.Same(car.wreckedSprite, car.carRenderer.sprite);
 		Assert.Null(passenger.GetComponent<SpringJoint>());
-		Assert.Equal(1000f, driver.GetComponent<Hits>().taken);
+		Assert.Equal(1000f, driver.GetComponent<Heard>().taken);
 	}
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class J28_Kraken : BossLevel
+public class J28_Kraken : TestBase
 {
 	[Fact]
 	public void J28_KrakenBurstsOutAndDiesToThreeTanksThenTheLevelEnds()
@@ -13,8 +13,8 @@ public class J28_Kraken : BossLevel
 		Engine.Build(() =>
 		{
 			Menu();
-			music = Put("MusicBox", Vector3.zero, null, "Untagged", typeof(Heard)).GetComponent<Heard>();
-			armory = Put("ArmoryInstance", Vector3.zero, null, "Untagged", typeof(Heard)).GetComponent<Heard>();
+			music = Make("MusicBox", typeof(Heard)).GetComponent<Heard>();
+			armory = Make("ArmoryInstance", typeof(Heard)).GetComponent<Heard>();
 			player = Body("Player", "Player", Vector3.zero);
 			GameObject k = Put("Kraken", new Vector3(30, 0, 0), null, "Untagged", typeof(Animator), typeof(AudioSource), typeof(BoxCollider), typeof(KrakenLogic));
 			k.GetComponent<BoxCollider>().size = new Vector3(10, 1, 2);
@@ -74,7 +74,7 @@ public class J28_Kraken : BossLevel
 		Engine.Build(() =>
 		{
 			Menu();
-			GameObject k = Put("Kraken", Vector3.zero, null, "Untagged", typeof(Animator), typeof(KrakenAI));
+			GameObject k = Make("Kraken", typeof(Animator), typeof(KrakenAI));
 			kraken = k.GetComponent<KrakenAI>();
 			kraken.Health = 10;
 			kraken.EyeAnim = kraken.GetComponent<Animator>();

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class J29_Mutants : BossLevel
+public class J29_Mutants : TestBase
 {
 	[Fact]
 	public void J29_ShotBarrelSpraysMutagenThatTurnsACopIntoAMutantWhichDiesToHits()
@@ -16,24 +16,24 @@ public class J29_Mutants : BossLevel
 			b.AddComponent<FlickerTest>().enabled = false;
 			barrel = b.GetComponent<ToxicBarrelScript>();
 			barrel.secondsTillExplode = 1;
-			barrel.Mutagen = Asset("Mutagen", typeof(Rigidbody), typeof(BoxCollider));
+			barrel.Mutagen = Prefab("Mutagen", typeof(Rigidbody), typeof(BoxCollider));
 			barrel.Mutagen.GetComponent<BoxCollider>().isTrigger = true;
 			barrel.Mutagen.GetComponent<BoxCollider>().size = Vector3.one * 0.5f;
-			barrel.TopDamagePiece = Asset("Lid", typeof(Rigidbody));
-			barrel.BigExplosion = Asset("Explosion");
+			barrel.TopDamagePiece = Prefab("Lid", typeof(Rigidbody));
+			barrel.BigExplosion = Prefab("Explosion");
 			barrel._particleSystem = Put("Splash", b.transform.position, b.transform, "Untagged", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
 			barrel.TopMutagenProjectileSpawnPoint = Put("Top", new Vector3(0, 2, 0), b.transform).transform;
 			barrel.LeftMutagenProjectileSpawnPoint = Put("Left", new Vector3(-1, 0.5f, 0), b.transform).transform;
 			barrel.RightMutagenProjectileSpawnPoint = Put("Right", new Vector3(1, 0.5f, 0), b.transform).transform;
 
-			GameObject mutant = Put("Mutant", Vector3.zero, null, "Untagged", typeof(Rigidbody), typeof(Animator), typeof(AudioSource), typeof(CapsuleCollider), typeof(SpriteRenderer), typeof(MutantAI));
+			GameObject mutant = Make("Mutant", typeof(Rigidbody), typeof(Animator), typeof(AudioSource), typeof(CapsuleCollider), typeof(SpriteRenderer), typeof(MutantAI));
 			MutantAI ai = mutant.GetComponent<MutantAI>();
 			ai.Health = 10;
 			ai.DistanceThreshold = 6;
 			ai.AudioClips = new AudioClip[10];
 			ai.OtherAudioSource = Put("Moan", Vector3.zero, mutant.transform);
 			ai.OtherAudioSource.SetActive(false);
-			ai.RiotCopHead = Asset("Cop Head", typeof(Rigidbody));
+			ai.RiotCopHead = Prefab("Cop Head", typeof(Rigidbody));
 			Engine.Prefab(mutant);
 			TurnIntoMutantScript cop = Body("Cop", "enemy", new Vector3(-4, 0.5f, 0)).AddComponent<TurnIntoMutantScript>();
 			cop.MutantToTransform = mutant;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class J30_WoodChipper : BossLevel
+public class J30_WoodChipper : TestBase
 {
 	[Fact]
 	public void J30_LogsFallOnTheRevealedChipperWhichDiesAndTheGangGoes()
@@ -37,7 +37,7 @@ public class J30_WoodChipper : BossLevel
 			falling.Box.isTrigger = true;
 			falling.Capsule = log.GetComponent<CapsuleCollider>();
 
-			GameObject follower = Asset("Gacy Follower", typeof(Animator), typeof(AudioSource), typeof(GacyGangScript));
+			GameObject follower = Prefab("Gacy Follower", typeof(Animator), typeof(AudioSource), typeof(GacyGangScript));
 			follower.GetComponent<GacyGangScript>().EnemyRank = GacyGangScript.GacyEnemy.GacyFollower;
 			follower.GetComponent<GacyGangScript>().IsInBossLevel = true;
 			follower.GetComponent<GacyGangScript>().Health = 10;

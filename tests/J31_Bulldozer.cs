@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class J31_Bulldozer : BossLevel
+public class J31_Bulldozer : TestBase
 {
 	[Fact]
 	public void J31_BladeShovesThePlayerAndHitsOnTheCabBlowTheBulldozerUpLeavingItsWreck()
@@ -15,14 +15,14 @@ public class J31_Bulldozer : BossLevel
 			Put("Flag", new Vector3(-50, 0, 0), null, "LeaderFlag");
 			player = Put("Player", new Vector3(-2.2f, 0, 0), null, "Player", typeof(BoxCollider), typeof(Rigidbody), typeof(Heard)).GetComponent<Heard>();
 			player.GetComponent<Rigidbody>().useGravity = false;
-			GameObject d = Put("Bulldozer", Vector3.zero, null, "Untagged", typeof(SpriteRenderer), typeof(FlashWhite), typeof(BulldozerScript));
+			GameObject d = Make("Bulldozer", typeof(SpriteRenderer), typeof(FlashWhite), typeof(BulldozerScript));
 			d.GetComponent<FlashWhite>().additionalRenderers = new Renderer[0];
 			dozer = d.GetComponent<BulldozerScript>();
 			dozer.Health = 3;
 			dozer.speed = 1;
 			dozer.moveLengthSeconds = 3;
 			dozer.GoToPlayer = true;
-			dozer.BigExplosion = dozer.treadDirtMG = dozer.treadDirtFG = Asset("Explosion");
+			dozer.BigExplosion = dozer.treadDirtMG = dozer.treadDirtFG = Prefab("Explosion");
 			dozer.smokeParticle = Put("Smoke", Vector3.zero, d.transform, "Untagged", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
 			dozer.TreadClips = new[] { new AudioClip(), new AudioClip() };
 			dozer.Parts = new GameObject[6];

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class J32_Boardroom : BossLevel
+public class J32_Boardroom : TestBase
 {
 	[Fact]
 	public void J32_RevealedBossLosesBothHandsThenSinksAndTheResultsShow()
@@ -15,17 +15,17 @@ public class J32_Boardroom : BossLevel
 			Menu().numPlayers = 1;
 			Body("Player", "Player", new Vector3(20, 0, 0));
 			Put("Flag", new Vector3(20, 0, 0), null, "LeaderFlag");
-			Put("boardroom_boss_background", Vector3.zero, null, "Untagged", typeof(Animator));
-			Put("boardroom_boss_base_OFF", Vector3.zero, null, "Untagged", typeof(AudioSource));
+			Make("boardroom_boss_background", typeof(Animator));
+			Make("boardroom_boss_base_OFF", typeof(AudioSource));
 			Put("DefeatNode", new Vector3(32, 5, 0));
 			Put("DefeatNode (1)", new Vector3(32, 5, 0));
 			GameObject body = Put("Boss_Body", new Vector3(30, 5, 0), null, "Untagged", typeof(Animator), typeof(AudioSource), typeof(BoardroomBossScript));
 			boss = body.GetComponent<BoardroomBossScript>();
 			boss.IntroClip = new AnimationClip();
-			boss.SmokeParticle = boss.IntroSFXObject = boss.DeathSFXObject = boss.UITopMenu = Put("Smoke And Sounds", Vector3.zero);
-			liberated = Put("AreaLiberated", Vector3.zero, null, "Untagged", typeof(Heard)).GetComponent<Heard>();
+			boss.SmokeParticle = boss.IntroSFXObject = boss.DeathSFXObject = boss.UITopMenu = Make("Smoke And Sounds");
+			liberated = Make("AreaLiberated", typeof(Heard)).GetComponent<Heard>();
 			boss.AreaLiberated = liberated.gameObject;
-			boss.BigExplosion = Asset("Explosion");
+			boss.BigExplosion = Prefab("Explosion");
 			boss.ExplosionSpawnPoint = body.transform;
 			boss.backgroundRenderer = body.AddComponent<SpriteRenderer>();
 			boss.BGMsource = body.GetComponent<AudioSource>();
@@ -39,11 +39,11 @@ public class J32_Boardroom : BossLevel
 				hands[i].GetComponent<Rigidbody>().isKinematic = true;
 				hands[i].GetComponent<FlashWhite>().additionalRenderers = new Renderer[0];
 				Put("Laser Hit", hands[i].transform.position, Put("Laser", hands[i].transform.position, hands[i].transform).transform);
-				hands[i].BoardRoomTargetTell = hands[i].LaserTell = Put("Tell", Vector3.zero);
+				hands[i].BoardRoomTargetTell = hands[i].LaserTell = Make("Tell");
 				hands[i].BossRoom = body;
 				hands[i].Nodes = hands[i].LaserPathNodes = nodes;
-				hands[i].OffScreenNode = Put("Off Screen", Vector3.zero).transform;
-				hands[i].MetalGibs = new[] { Asset("Gib", typeof(Rigidbody)) };
+				hands[i].OffScreenNode = Make("Off Screen").transform;
+				hands[i].MetalGibs = new[] { Prefab("Gib", typeof(Rigidbody)) };
 				hands[i].Explosion = boss.BigExplosion;
 				hands[i].Health = 10;
 			}
@@ -53,7 +53,7 @@ public class J32_Boardroom : BossLevel
 			boss.Hand2 = hands[1].gameObject;
 			GameObject trigger = Trigger("Boss Activate", new Vector3(20, 0, 0), typeof(AudioSource), typeof(BossActivate));
 			trigger.GetComponent<BossActivate>().audioclips = new[] { new AudioClip(), new AudioClip(), new AudioClip(), new AudioClip() };
-			barrier = trigger.GetComponent<BossActivate>().Barrier = Put("Barrier", Vector3.zero);
+			barrier = trigger.GetComponent<BossActivate>().Barrier = Make("Barrier");
 		});
 		Engine.Step(2);
 		Assert.True(boss.IsRevealed);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class J33_Bank : BossLevel
+public class J33_Bank : TestBase
 {
 	BankController bank;
 	FullBuildingLogic building;
@@ -12,13 +12,13 @@ public class J33_Bank : BossLevel
 	{
 		Engine.Build(() =>
 		{
-			armory = Put("ArmoryInstance", Vector3.zero, null, "Untagged", typeof(Heard)).GetComponent<Heard>();
+			armory = Make("ArmoryInstance", typeof(Heard)).GetComponent<Heard>();
 			Body("Player", "Player", new Vector3(-3, 0.5f, 0));
 			Put("Flag", new Vector3(-3, 0.5f, 0), null, "LeaderFlag");
-			building = Put("FullBuildingController", Vector3.zero, null, "Untagged", typeof(Animator), typeof(FullBuildingLogic)).GetComponent<FullBuildingLogic>();
-			building.floorSet = new[] { Put("Floor1", Vector3.zero), Put("Floor2", Vector3.zero), Put("Floor3", Vector3.zero) };
+			building = Make("FullBuildingController", typeof(Animator), typeof(FullBuildingLogic)).GetComponent<FullBuildingLogic>();
+			building.floorSet = new[] { Make("Floor1"), Make("Floor2"), Make("Floor3") };
 			building.currentFloor = floor;
-			building.totalFloorCleaners = Put("Cleaners", Vector3.zero);
+			building.totalFloorCleaners = Make("Cleaners");
 			building.bank1anim = building.bank2anim = building.bank3anim = building.GetComponent<Animator>();
 			GameObject b = Trigger("Bank2", Vector3.zero, typeof(Animator), typeof(AudioSource), typeof(BankController));
 			b.GetComponent<BoxCollider>().size = new Vector3(10, 2, 4);
@@ -28,14 +28,14 @@ public class J33_Bank : BossLevel
 			bank.surroundingShaft = bank.elevatorGear = bank.leftDoor = bank.rightDoor = b.GetComponent<Animator>();
 			bank.backgroundAS = bank.otherAS = b.GetComponent<AudioSource>();
 			bank.clips = new[] { new AudioClip(), new AudioClip(), new AudioClip(), new AudioClip() };
-			bank.parallax = Put("Parallax", Vector3.zero, null, "Untagged", typeof(Heard));
-			bank.cleaners = Put("Ride Cleaners", Vector3.zero);
+			bank.parallax = Make("Parallax", typeof(Heard));
+			bank.cleaners = Make("Ride Cleaners");
 			foreach (GameObject g in new[] { building.floorSet[0], building.floorSet[1], building.floorSet[2], building.totalFloorCleaners, bank.cleaners })
 				g.SetActive(false);
-			bank.threat = Put("Threat", Vector3.zero);
+			bank.threat = Make("Threat");
 			drone = Put("Drone", new Vector3(8, 3, 0), bank.threat.transform, "Untagged", typeof(SpriteRenderer), typeof(Animator), typeof(BGEDroneScript)).GetComponent<BGEDroneScript>();
 			drone.Health = 5;
-			drone.SmallExplosion = drone.ZapObject = drone.LeftGib = drone.RightGib = Asset("Gib", typeof(Rigidbody));
+			drone.SmallExplosion = drone.ZapObject = drone.LeftGib = drone.RightGib = Prefab("Gib", typeof(Rigidbody));
 			drone.ZapSpawnPoint = drone.transform;
 			bank.threat.SetActive(false);
 			GameObject m = Put("Office Mech", new Vector3(2, 1, 0), null, "Untagged", typeof(BoxCollider), typeof(Rigidbody), typeof(Animator), typeof(AudioSource), typeof(BGEMechScript));
@@ -43,8 +43,8 @@ public class J33_Bank : BossLevel
 			mech.Health = 20;
 			mech.Clips = new AudioClip[8];
 			mech.MechParts = new SpriteRenderer[0];
-			mech.BigExplosion = Asset("Explosion");
-			mech.DeprisParts = new[] { Asset("Wreck", typeof(AudioSource)) };
+			mech.BigExplosion = Prefab("Explosion");
+			mech.DeprisParts = new[] { Prefab("Wreck", typeof(AudioSource)) };
 			m.SetActive(false);
 			bank.mech = m;
 		});

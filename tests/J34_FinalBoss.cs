@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class J34_FinalBoss : BossLevel
+public class J34_FinalBoss : TestBase
 {
 	[Fact]
 	public void J34_ArmsGoneAfterGunsAndHandsExplodeThenTheCoreFallsAndWhippleIsEjected()
@@ -14,7 +14,7 @@ public class J34_FinalBoss : BossLevel
 		Engine.Build(() =>
 		{
 			player = Put("Player", new Vector3(20, 0, 0), null, "Player");
-			Put("MusicBox", Vector3.zero);
+			Make("MusicBox");
 			mech = Put("Whipple Mech", new Vector3(5, 10, 0), null, "Untagged", typeof(Animator), typeof(Rigidbody), typeof(FinalBossSeaker)).GetComponent<FinalBossSeaker>();
 			mech.GetComponent<Rigidbody>().useGravity = false;
 			mech.bodyAnim = mech.GetComponent<Animator>();
@@ -30,7 +30,7 @@ public class J34_FinalBoss : BossLevel
 			c.GetComponent<Rigidbody>().useGravity = false;
 			c.GetComponent<FlashWhite>().additionalRenderers = new Renderer[0];
 			core = c.GetComponent<FinalStageFinalBossLogic>();
-			core.gibs = core.smallExplosionPrefab = Asset("Gibs");
+			core.gibs = core.smallExplosionPrefab = Prefab("Gibs");
 			core.cup1 = core.cup2 = core.cup3 = core.cup4 = core.cup5 = c.GetComponent<BoxCollider>();
 			core.cupBall = c.AddComponent<SphereCollider>();
 			core.chet = chet.gameObject;

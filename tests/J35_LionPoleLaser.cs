@@ -28,16 +28,14 @@ public class J35_LionPoleLaser : TestBase
 	[Fact]
 	public void J35_GateRisesLionsFireAtThePlayerAndBothDeadReleaseTheGate()
 	{
-		LevelBits.Camera();
+		Menu();
 		Make("Flag").tag = "LeaderFlag";
-		Hits player = LevelBits.Body("Player", new Vector3(8, 0, 0));
-		GameObject gate = Make("Gate", typeof(Animator), typeof(AudioSource), typeof(BoxCollider), typeof(MiniBossBarrierScript));
-		gate.transform.position = new Vector3(8, 0, 0);
-		gate.GetComponent<BoxCollider>().isTrigger = true;
+		Heard player = Body("Player", "Player", new Vector3(8, 0, 0), typeof(Heard)).GetComponent<Heard>();
+		GameObject gate = Trigger("Gate", new Vector3(8, 0, 0), typeof(Animator), typeof(AudioSource), typeof(MiniBossBarrierScript));
 		MiniBossBarrierScript barrier = gate.GetComponent<MiniBossBarrierScript>();
 		barrier.gateType = MiniBossBarrierScript.GateType.BGELionGate;
 		barrier.releaseable = true;
-		GameObject boom = LevelBits.Prefab("Boom");
+		GameObject boom = Prefab("Boom");
 		barrier.Lion1 = Lion(barrier, boom);
 		barrier.Lion2 = Lion(barrier, boom);
 		barrier.Lion1.OtherLionPole = barrier.Lion2;
@@ -46,9 +44,9 @@ public class J35_LionPoleLaser : TestBase
 
 		Engine.Run(2.9f);
 		Assert.Equal(new[] { "IsUp" }, gate.GetComponent<Animator>().triggers);
-		Assert.Empty(player.taken);
+		Assert.Empty(player.hits);
 		Engine.Run(0.5f);
-		Assert.Equal(new[] { 7f, 7f }, player.taken);
+		Assert.Equal(new[] { 7f, 7f }, player.hits);
 
 		barrier.Lion1.SendMessage("AttackHit", 30);
 		Assert.DoesNotContain("IsDown", gate.GetComponent<Animator>().triggers);

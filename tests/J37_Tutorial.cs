@@ -9,16 +9,14 @@ public class J37_Tutorial : TestBase
 		GameObject button = null, crane = null;
 		Engine.Build(() =>
 		{
-			button = Make("Button", typeof(Animator), typeof(AudioSource), typeof(BoxCollider), typeof(TutorialButton));
-			button.GetComponent<BoxCollider>().isTrigger = true;
-			crane = Make("Crane", typeof(Animator), typeof(AudioSource), typeof(CraneLogic));
-			crane.transform.position = new Vector3(10, 5, 0);
+			button = Trigger("Button", Vector3.zero, typeof(Animator), typeof(AudioSource), typeof(TutorialButton));
+			crane = Put("Crane", new Vector3(10, 5, 0), null, "Untagged", typeof(Animator), typeof(AudioSource), typeof(CraneLogic));
 			CraneLogic logic = crane.GetComponent<CraneLogic>();
 			logic.button = button.GetComponent<TutorialButton>();
 			logic.farthestXPosition = 6;
 			logic.barrelDroppingMinimumXPosition = 3;
 			logic.speed = 6;
-			logic.fireBarrelPrefab = LevelBits.Prefab("FireBarrel", typeof(Animator), typeof(FireBarrelScript));
+			logic.fireBarrelPrefab = Prefab("FireBarrel", typeof(Animator), typeof(FireBarrelScript));
 			logic.barrelSprite = Make("Held");
 			logic.barrelSprite.transform.SetParent(crane.transform, false);
 			logic.barrelSprite.SetActive(false);
@@ -28,7 +26,7 @@ public class J37_Tutorial : TestBase
 			check.IsTutorialLevel = true;
 			check.Tutorials = new[] { button, crane };
 		});
-		Hits player = LevelBits.Body("Player", new Vector3(0, 0, 5));
+		Heard player = Body("Player", "Player", new Vector3(0, 0, 5), typeof(Heard)).GetComponent<Heard>();
 
 		Engine.Step(2);
 		crane.SendMessage("Up");

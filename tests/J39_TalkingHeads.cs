@@ -16,10 +16,9 @@ public class J39_TalkingHeads : TestBase
 		heads.throwMouseSet = Make("Mouse");
 		heads.throwButtonSet = heads.throwBothSwitchButtonSet = heads.throwJoySwitchButtonSet = heads.throwProSwitchButtonSet = Make("Pad");
 		heads.throwMouseSet.SetActive(false);
-		GameObject trigger = Make("DroneTalk", typeof(BoxCollider), typeof(TalkingHeadTrigger));
-		trigger.GetComponent<BoxCollider>().isTrigger = true;
+		GameObject trigger = Trigger("DroneTalk", Vector3.zero, typeof(TalkingHeadTrigger));
 		trigger.GetComponent<TalkingHeadTrigger>().dialogName = "throwing";
-		LevelBits.Body("Player", Vector3.zero);
+		Body("Player", "Player", Vector3.zero, typeof(Heard));
 
 		Engine.Run(0.5f);
 		Assert.Equal("Des drones! \n \nJetez-leur une brique.", heads.leftSpeach.text);

@@ -33,8 +33,7 @@ public class J42_MusicSystem : TestBase
 			music = Make("Music", typeof(MusicManager)).GetComponent<MusicManager>();
 			music.audioClipList = new[] { new AudioClip("LoopA", 2), new AudioClip("Bridge", 1), new AudioClip("LoopB", 2) };
 			Seed(music.gameObject, music, TriggerVia.Start, MusicFunction.LoopImmediate).loopNumber = 0;
-			zone = Make("Zone", typeof(BoxCollider));
-			zone.GetComponent<BoxCollider>().isTrigger = true;
+			zone = Trigger("Zone", Vector3.zero);
 			SongSeedUniversalTrigger enter = Seed(zone, music, TriggerVia.OnTriggerEnter, MusicFunction.BridgeLoopPost);
 			enter.colliderMatches = ColliderMatching.ByColliderTag;
 			enter.tagName = "Player";
@@ -42,7 +41,7 @@ public class J42_MusicSystem : TestBase
 			enter.loopNumber = 2;
 			Seed(music.gameObject, music, TriggerVia.InputGetKeyDown, MusicFunction.Stop).keyCode = KeyCode.S;
 		});
-		Hits player = LevelBits.Body("Player", new Vector3(0, 0, 9));
+		Heard player = Body("Player", "Player", new Vector3(0, 0, 9), typeof(Heard)).GetComponent<Heard>();
 
 		Engine.Run(0.5f);
 		Assert.Equal("LoopA", Loudest(music));
