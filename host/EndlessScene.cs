@@ -4,8 +4,9 @@ using UnityEngine.UI;
 /// <summary>
 /// The "Endless Mode" scene: the crowd of the level scene with its cameras and crowd manager under
 /// "AllCamerasAndCrowdManagerForEndless", and the "Endless Mode Manager" that sends waves of riot
-/// cops from its spawn points, lets out followers every second wave, counts the waves and hands
-/// each count to the menu, which keeps the best one.
+/// cops from its spawn points (the mech mini-boss on every ninth wave past the list), lets out
+/// followers every second wave, counts the waves and hands each count to the menu, which keeps
+/// the best one.
 /// </summary>
 public static class EndlessScene
 {
@@ -41,7 +42,7 @@ public static class EndlessScene
 			manager._enemyWaves[i] = new WaveScript();
 			manager._enemyWaves[i].Enemies = i == 3 ? new GameObject[] { cop, cop, cop } : new GameObject[] { cop, cop };
 		}
-		manager._miniboss = cop;
+		manager._miniboss = Mech();
 		SetPrivate(manager, "_alarmedFollower", LevelScene.Add<Animator>("Alarmed Follower", hud.transform));
 		SetPrivate(manager, "_alarmHornAnimator", LevelScene.Add<Animator>("Alarm Horn", go.transform));
 		SetPrivate(manager, "_alarmHorn", LevelScene.Add<AudioSource>("Alarm Horn Sound", go.transform));
@@ -89,6 +90,57 @@ public static class EndlessScene
 		cop.groundMask = 1 << LevelScene.FloorLayer;
 		go.AddComponent<EndlessModeVariableUpdates>();
 		return Engine.Prefab(go);
+	}
+
+	/// <summary>
+	/// The mini-boss: the mech (AtlasBehavior) in endless mode, which holds back the next wave
+	/// until it is wrecked and tells the manager RemoveMiniBoss. Its clips raise the events its
+	/// moves wait for (jump, landed, step, grabbing, dropping); its wreck is a scene object.
+	/// </summary>
+	static GameObject Mech()
+	{
+		GameObject go = LevelScene.Obj("Endless Mech", null, typeof(Rigidbody), typeof(BoxCollider), typeof(AudioSource), typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(Damageable), typeof(AtlasBehavior));
+		go.layer = LevelScene.BadguyLayer;
+		go.tag = "enemy";
+		go.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
+		go.GetComponent<Rigidbody>().mass = 20f;
+		go.GetComponent<Rigidbody>().drag = 1f;
+		go.GetComponent<BoxCollider>().size = new Vector3(1.5f, 2f, 1f);
+		Spine.SkeletonData skeleton = new Spine.SkeletonData();
+		skeleton.Animations.Add(Anim("main_claw_jump", 1f, "jump", 0.5f));
+		skeleton.Animations.Add(Anim("main_claw_land", 0.5f, "landed", 0.3f));
+		skeleton.Animations.Add(Anim("main_claw_walk", 1f, "step", 0.25f, "step", 0.75f));
+		skeleton.Animations.Add(Anim("main_claw_attack", 2f, "grabbing", 0.4f, "dropping", 1.5f));
+		go.GetComponent<SkeletonAnimation>().skeletonData = skeleton;
+		AtlasBehavior mech = go.GetComponent<AtlasBehavior>();
+		mech.endless = true;
+		mech.health = 300f;
+		mech.idleTimer = 2f;
+		mech.sound = go.GetComponent<AudioSource>();
+		mech.walkSounds = LevelScene.Clips(2);
+		mech.jumpChargeSound = mech.jumpSound = mech.landSound = mech.grabSound = mech.grabChargeSound = new AudioClip();
+		mech.landingPs = LevelScene.Add<ParticleSystem>("Dust", go.transform);
+		mech.hurtPs = LevelScene.Add<ParticleSystem>("Sparks", go.transform);
+		mech.destroyedPS = LevelScene.Add<ParticleSystem>("Smoke", go.transform);
+		mech.groundMask = 1 << LevelScene.FloorLayer;
+		mech.enemyMask = (1 << LevelScene.PlayerLayer) | (1 << LevelScene.FriendlyLayer);
+		mech.rightGrip = LevelScene.Obj("RightGrip", go.transform).transform;
+		mech.pilot = LevelScene.Body("Pilot", go.transform, Vector3.zero, 0);
+		mech.pilot.SetActive(false);
+		mech.wreckage = LevelScene.Hidden("Mech Wreckage", null);
+		mech.explodeAnim = mech.bigExplosionPrefab = Engine.Prefab(LevelScene.Obj("Explosion", null));
+		return Engine.Prefab(go);
+	}
+
+	/// <summary>A mech clip of the given length with its events (name, time, name, time, ...).</summary>
+	static Spine.Animation Anim(string name, float seconds, params object[] events)
+	{
+		Spine.Animation animation = new Spine.Animation(name, seconds);
+		for (int i = 0; i < events.Length; i += 2)
+		{
+			animation.Events.Add(new Spine.Event((float)events[i + 1], new Spine.EventData((string)events[i])));
+		}
+		return animation;
 	}
 
 	/// <summary>The door the wave followers come out of: LiberateBuildingRepeat takes "Liberate" with a count.</summary>
