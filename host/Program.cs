@@ -231,12 +231,12 @@ public static class Program
 		CrowdManager crowd = UnityEngine.Object.FindObjectOfType<CrowdManager>();
 		if (crowd != null)
 		{
-			s.AppendLine("survivors: " + CrowdManager.livingFollowers + "   player 1 followers: " + crowd.player1FollowerCount + "   weapon: " + CrowdManager.selectedWeapon + "   ammo: " + (crowd.ammoText != null ? crowd.ammoText.text : crowd.lastAmmo.ToString()));
+			s.AppendLine("player 1 followers: " + crowd.player1FollowerCount + "   weapon: " + CrowdManager.selectedWeapon + "   ammo: " + (crowd.ammoText != null ? crowd.ammoText.text : crowd.lastAmmo.ToString()));
 		}
 		EndlessModeManager endless = UnityEngine.Object.FindObjectOfType<EndlessModeManager>();
 		if (endless != null)
 		{
-			s.AppendLine("wave: " + endless._waveCount);
+			s.AppendLine("wave: " + endless.waveText.text + "   waves passed: " + endless._waveCount);
 		}
 		VictoryScreenLogic results = UnityEngine.Object.FindObjectOfType<VictoryScreenLogic>();
 		if (results != null)
