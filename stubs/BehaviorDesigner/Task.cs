@@ -13,16 +13,6 @@ namespace BehaviorDesigner.Runtime.Tasks
 	{
 		[NonSerialized] internal BehaviorTree owner;
 
-		public BehaviorTree Owner
-		{
-			get { return owner; }
-		}
-
-		protected GameObject gameObject
-		{
-			get { return owner == null ? null : owner.gameObject; }
-		}
-
 		protected Transform transform
 		{
 			get { return owner == null ? null : owner.transform; }

@@ -140,10 +140,5 @@ namespace Boo.Lang.Runtime
 		{
 			return string.Concat(lhs, rhs);
 		}
-
-		public static string op_Addition(object lhs, string rhs)
-		{
-			return string.Concat(lhs, rhs);
-		}
 	}
 }

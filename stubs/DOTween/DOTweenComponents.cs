@@ -94,7 +94,6 @@ namespace DG.Tweening
 		public Ease easeType = Ease.OutQuad;
 		public int loops = 1;
 		public LoopType loopType;
-		public PathType pathType;
 		public bool isLocal;
 		public bool autoPlay = true;
 		public bool autoKill = true;

@@ -6,22 +6,15 @@ namespace Rewired
 	public abstract class Controller
 	{
 		readonly string controllerName;
-		readonly int controllerId;
 
-		internal Controller(string name, int id)
+		internal Controller(string name)
 		{
 			controllerName = name;
-			controllerId = id;
 		}
 
 		public string name
 		{
 			get { return controllerName; }
-		}
-
-		public int id
-		{
-			get { return controllerId; }
 		}
 	}
 
@@ -29,7 +22,7 @@ namespace Rewired
 	{
 		internal readonly IControllerTemplate template;
 
-		internal Joystick(InputDevice.Pad pad) : base(pad.name, pad.id)
+		internal Joystick(InputDevice.Pad pad) : base(pad.name)
 		{
 			template = pad.isGamepad ? new GamepadTemplate() : null;
 		}

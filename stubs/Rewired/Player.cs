@@ -84,11 +84,6 @@ namespace Rewired
 				owner = player;
 			}
 
-			public IList<Joystick> Joysticks
-			{
-				get { return joysticks.AsReadOnly(); }
-			}
-
 			public void AddController(Controller controller, bool removeFromOtherPlayers)
 			{
 				Joystick joy = controller as Joystick;

@@ -9,24 +9,6 @@ namespace Rewired
 {
 	public sealed class ControllerStatusChangedEventArgs : EventArgs
 	{
-		readonly string controllerName;
-		readonly int id;
-
-		internal ControllerStatusChangedEventArgs(string name, int controllerId)
-		{
-			controllerName = name;
-			id = controllerId;
-		}
-
-		public string name
-		{
-			get { return controllerName; }
-		}
-
-		public int controllerId
-		{
-			get { return id; }
-		}
 	}
 
 	public static class ReInput
@@ -80,7 +62,7 @@ namespace Rewired
 		{
 			if (ControllerPreDisconnectEvent != null)
 			{
-				ControllerPreDisconnectEvent(new ControllerStatusChangedEventArgs(pad.name, pad.id));
+				ControllerPreDisconnectEvent(new ControllerStatusChangedEventArgs());
 			}
 		}
 
@@ -91,7 +73,7 @@ namespace Rewired
 				JoystickFor(pad);
 				if (ControllerConnectedEvent != null)
 				{
-					ControllerConnectedEvent(new ControllerStatusChangedEventArgs(pad.name, pad.id));
+					ControllerConnectedEvent(new ControllerStatusChangedEventArgs());
 				}
 				return;
 			}
@@ -106,7 +88,7 @@ namespace Rewired
 			}
 			if (ControllerDisconnectedEvent != null)
 			{
-				ControllerDisconnectedEvent(new ControllerStatusChangedEventArgs(pad.name, pad.id));
+				ControllerDisconnectedEvent(new ControllerStatusChangedEventArgs());
 			}
 		}
 

@@ -13,11 +13,6 @@ namespace UnityEngine
 			Console.WriteLine(message);
 		}
 
-		public static void Log(object message, Object context)
-		{
-			Console.WriteLine(message);
-		}
-
 		public static void LogWarning(object message)
 		{
 			Console.WriteLine("Warning: " + message);
@@ -31,22 +26,6 @@ namespace UnityEngine
 		public static void LogException(Exception e)
 		{
 			Console.WriteLine("Exception: " + e);
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end)
-		{
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color)
-		{
-		}
-
-		public static void DrawRay(Vector3 start, Vector3 dir)
-		{
-		}
-
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color)
-		{
 		}
 	}
 
@@ -173,11 +152,6 @@ namespace UnityEngine
 		public static void UnloadAsset(Object asset)
 		{
 		}
-
-		public static AsyncOperation UnloadUnusedAssets()
-		{
-			return new AsyncOperation { done = true, progressValue = 1f };
-		}
 	}
 
 	/// <summary>A key/value store kept in a file (PlayerPrefs.filePath, from the PLAYERPREFS_FILE setting) so progress outlives a restart.</summary>
@@ -247,11 +221,6 @@ namespace UnityEngine
 			Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
 		}
 
-		public static void SetString(string key, string value)
-		{
-			Set(key, value);
-		}
-
 		public static int GetInt(string key)
 		{
 			return GetInt(key, 0);
@@ -276,26 +245,9 @@ namespace UnityEngine
 			return Values.TryGetValue(key, out v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result) ? result : defaultValue;
 		}
 
-		public static string GetString(string key)
-		{
-			return GetString(key, "");
-		}
-
-		public static string GetString(string key, string defaultValue)
-		{
-			string v;
-			return Values.TryGetValue(key, out v) ? v : defaultValue;
-		}
-
 		public static bool HasKey(string key)
 		{
 			return Values.ContainsKey(key);
-		}
-
-		public static void DeleteKey(string key)
-		{
-			Values.Remove(key);
-			Save();
 		}
 
 		public static void DeleteAll()
@@ -352,21 +304,6 @@ namespace UnityEngine
 		public MultilineAttribute()
 		{
 		}
-
-		public MultilineAttribute(int lines)
-		{
-		}
-	}
-
-	public sealed class TextAreaAttribute : Attribute
-	{
-		public TextAreaAttribute()
-		{
-		}
-
-		public TextAreaAttribute(int minLines, int maxLines)
-		{
-		}
 	}
 
 	public sealed class ExecuteInEditMode : Attribute
@@ -381,9 +318,5 @@ namespace UnityEngine
 		{
 			this.type = type;
 		}
-	}
-
-	public sealed class DisallowMultipleComponent : Attribute
-	{
 	}
 }

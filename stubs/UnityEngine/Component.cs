@@ -47,16 +47,6 @@ namespace UnityEngine
 			return ownerObject.GetComponent<T>();
 		}
 
-		public Component GetComponent(string type)
-		{
-			return ownerObject.GetComponent(type);
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			return ownerObject.GetComponents(type);
-		}
-
 		public T[] GetComponents<T>()
 		{
 			return ownerObject.GetComponents<T>();
@@ -75,26 +65,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
 			return ownerObject.GetComponentsInChildren<T>(includeInactive);
-		}
-
-		public Component[] GetComponentsInChildren(Type t, bool includeInactive = false)
-		{
-			return ownerObject.GetComponentsInChildren(t, includeInactive);
-		}
-
-		public Component GetComponentInParent(Type t)
-		{
-			return ownerObject.GetComponentInParent(t);
-		}
-
-		public T GetComponentInParent<T>()
-		{
-			return ownerObject.GetComponentInParent<T>();
-		}
-
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
-		{
-			return ownerObject.GetComponentsInParent<T>(includeInactive);
 		}
 
 		public void SendMessage(string methodName)
@@ -151,11 +121,6 @@ namespace UnityEngine
 		{
 			ownerObject.SendMessageUpwards(methodName, options);
 		}
-
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			ownerObject.SendMessageUpwards(methodName, value, options);
-		}
 	}
 
 	[Serializable]
@@ -188,8 +153,6 @@ namespace UnityEngine
 	[Serializable]
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout = true;
-
 		public static void print(object message)
 		{
 			Debug.Log(message);
@@ -197,7 +160,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			return Engine.StartCoroutine(this, routine, null);
+			return Engine.StartCoroutine(this, routine);
 		}
 
 		public Coroutine StartCoroutine(string methodName)
@@ -208,27 +171,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			IEnumerator routine = Engine.CallMethod(this, methodName, value, false) as IEnumerator;
-			return routine == null ? null : Engine.StartCoroutine(this, routine, methodName);
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			Engine.StopCoroutines(this, c => c.root == routine);
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			Engine.StopCoroutines(this, c => c == routine);
-		}
-
-		public void StopCoroutine(string methodName)
-		{
-			Engine.StopCoroutines(this, c => c.methodName == methodName);
-		}
-
-		public void StopAllCoroutines()
-		{
-			Engine.StopCoroutines(this, c => true);
+			return routine == null ? null : Engine.StartCoroutine(this, routine);
 		}
 
 		public void Invoke(string methodName, float time)
@@ -239,26 +182,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
 			Engine.AddInvoke(this, methodName, time, repeatRate);
-		}
-
-		public void CancelInvoke()
-		{
-			Engine.CancelInvokes(this, null);
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			Engine.CancelInvokes(this, methodName);
-		}
-
-		public bool IsInvoking()
-		{
-			return Engine.IsInvoking(this, null);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return Engine.IsInvoking(this, methodName);
 		}
 	}
 }

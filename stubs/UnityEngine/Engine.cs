@@ -257,7 +257,7 @@ namespace UnityEngine
 			object result = Invoke(c, m, args);
 			if (runCoroutine && result is IEnumerator && c is MonoBehaviour)
 			{
-				StartCoroutine((MonoBehaviour)c, (IEnumerator)result, name);
+				StartCoroutine((MonoBehaviour)c, (IEnumerator)result);
 			}
 			return result;
 		}
@@ -308,7 +308,7 @@ namespace UnityEngine
 
 		// ---- coroutines and invokes ----
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null)
 			{
@@ -316,8 +316,6 @@ namespace UnityEngine
 			}
 			Coroutine c = new Coroutine();
 			c.owner = owner;
-			c.root = routine;
-			c.methodName = methodName;
 			c.stack.Push(routine);
 			coroutines.Add(c);
 			Advance(c);
@@ -455,16 +453,6 @@ namespace UnityEngine
 			e.due = Time.time + time;
 			e.repeat = repeat;
 			invokes.Add(e);
-		}
-
-		internal static void CancelInvokes(MonoBehaviour owner, string method)
-		{
-			invokes.RemoveAll(e => e.owner == (object)owner && (method == null || e.method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return invokes.Exists(e => e.owner == (object)owner && (method == null || e.method == method));
 		}
 
 		static void RunInvokes()
@@ -891,8 +879,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator root;
-		internal string methodName;
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
 		internal int frame;
@@ -952,36 +938,6 @@ namespace UnityEngine
 		}
 	}
 
-	public class WaitUntil : CustomYieldInstruction
-	{
-		Func<bool> predicate;
-
-		public WaitUntil(Func<bool> predicate)
-		{
-			this.predicate = predicate;
-		}
-
-		public override bool keepWaiting
-		{
-			get { return !predicate(); }
-		}
-	}
-
-	public class WaitWhile : CustomYieldInstruction
-	{
-		Func<bool> predicate;
-
-		public WaitWhile(Func<bool> predicate)
-		{
-			this.predicate = predicate;
-		}
-
-		public override bool keepWaiting
-		{
-			get { return predicate(); }
-		}
-	}
-
 	public class AsyncOperation : YieldInstruction
 	{
 		internal bool done;
@@ -1003,8 +959,6 @@ namespace UnityEngine
 			get { return allowActivation; }
 			set { allowActivation = value; }
 		}
-
-		public int priority { get; set; }
 	}
 
 	public static class Time

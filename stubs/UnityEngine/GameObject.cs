@@ -80,12 +80,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool active
-		{
-			get { return activeSelf; }
-			set { SetActive(value); }
-		}
-
 		public void SetActive(bool value)
 		{
 			if (activeSelfFlag == value)
@@ -107,8 +101,6 @@ namespace UnityEngine
 			get { return layerIndex; }
 			set { layerIndex = value; }
 		}
-
-		public bool isStatic { get; set; }
 
 		public bool CompareTag(string t)
 		{
@@ -154,26 +146,6 @@ namespace UnityEngine
 		public T GetComponent<T>()
 		{
 			return (T)(object)GetComponent(typeof(T));
-		}
-
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components)
-			{
-				for (Type t = c.GetType(); t != null; t = t.BaseType)
-				{
-					if (t.Name == type)
-					{
-						return c;
-					}
-				}
-			}
-			return null;
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			return components.FindAll(c => type.IsInstanceOfType(c)).ToArray();
 		}
 
 		public T[] GetComponents<T>()
@@ -227,18 +199,6 @@ namespace UnityEngine
 			return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
 		}
 
-		public Component GetComponentInParent(Type type)
-		{
-			List<Component> found = new List<Component>();
-			Collect(type, true, false, found, true);
-			return found.Count > 0 ? found[0] : null;
-		}
-
-		public T GetComponentInParent<T>()
-		{
-			return (T)(object)GetComponentInParent(typeof(T));
-		}
-
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
 		{
 			List<Component> found = new List<Component>();
@@ -249,13 +209,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
 			return Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)(object)c);
-		}
-
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
-		{
-			List<Component> found = new List<Component>();
-			Collect(typeof(T), true, false, found, false);
-			return found.ConvertAll(c => (T)(object)c).ToArray();
 		}
 
 		public void SendMessage(string methodName)
@@ -369,11 +322,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject FindWithTag(string tag)
-		{
-			return FindGameObjectWithTag(tag);
-		}
-
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			foreach (GameObject go in Engine.LiveObjects())
@@ -397,11 +345,6 @@ namespace UnityEngine
 				}
 			}
 			return found.ToArray();
-		}
-
-		public SceneManagement.Scene scene
-		{
-			get { return SceneManagement.SceneManager.GetActiveScene(); }
 		}
 	}
 }

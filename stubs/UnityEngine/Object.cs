@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum HideFlags { None = 0, HideInHierarchy = 1, DontSave = 52, HideAndDontSave = 61 }
-
 	[Serializable]
 	public class Object
 	{
@@ -13,7 +11,6 @@ namespace UnityEngine
 		internal int instanceId = nextId++;
 		internal bool destroyed;
 		[SerializeField] internal string objectName = "";
-		public HideFlags hideFlags;
 
 		public virtual string name
 		{
@@ -113,11 +110,6 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Transform parent)
 		{
 			return Engine.Clone(original, parent, false, Vector3.zero, Quaternion.identity, false);
-		}
-
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-		{
-			return Engine.Clone(original, parent, false, Vector3.zero, Quaternion.identity, instantiateInWorldSpace);
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)

@@ -21,16 +21,6 @@ namespace UnityEngine.SceneManagement
 		{
 			get { return index; }
 		}
-
-		public bool isLoaded
-		{
-			get { return sceneName != null; }
-		}
-
-		public bool IsValid()
-		{
-			return sceneName != null;
-		}
 	}
 
 	public static class SceneManager
@@ -43,11 +33,6 @@ namespace UnityEngine.SceneManagement
 		static Scene active;
 		static AsyncOperation pending;
 		static Scene pendingScene;
-
-		public static int sceneCountInBuildSettings
-		{
-			get { return buildList.Count; }
-		}
 
 		public static Scene GetActiveScene()
 		{
@@ -88,11 +73,6 @@ namespace UnityEngine.SceneManagement
 			Queue(ByName(sceneName));
 		}
 
-		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode)
-		{
-			Queue(ByIndex(sceneBuildIndex));
-		}
-
 		public static AsyncOperation LoadSceneAsync(string sceneName)
 		{
 			return Queue(ByName(sceneName));
@@ -101,11 +81,6 @@ namespace UnityEngine.SceneManagement
 		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
 		{
 			return Queue(ByIndex(sceneBuildIndex));
-		}
-
-		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
-		{
-			return Queue(ByName(sceneName));
 		}
 
 		static AsyncOperation Queue(Scene scene)

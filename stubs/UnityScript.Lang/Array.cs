@@ -39,16 +39,6 @@ namespace UnityScript.Lang
 			return items.Count;
 		}
 
-		public void Add(object value)
-		{
-			items.Add(value);
-		}
-
-		public void RemoveAt(int index)
-		{
-			items.RemoveAt(index);
-		}
-
 		public IEnumerator GetEnumerator()
 		{
 			return items.GetEnumerator();

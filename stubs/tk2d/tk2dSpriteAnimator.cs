@@ -80,16 +80,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
 		}
 	}
 
-	public bool Playing
-	{
-		get { return playing; }
-	}
-
-	public tk2dSpriteAnimationClip CurrentClip
-	{
-		get { return currentClip; }
-	}
-
 	tk2dSpriteAnimationClip DefaultClip
 	{
 		get { return Library != null && DefaultClipId >= 0 && DefaultClipId < Library.clips.Length ? Library.clips[DefaultClipId] : null; }

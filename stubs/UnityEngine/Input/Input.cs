@@ -47,11 +47,6 @@ namespace UnityEngine
 			return GetKeyDown(KeyNamed(name));
 		}
 
-		public static bool GetKeyUp(string name)
-		{
-			return GetKeyUp(KeyNamed(name));
-		}
-
 		// Unity's key names: "a", "1", "space", "up", "left shift", "mouse 0", "joystick button 0", "f9".
 		static KeyCode KeyNamed(string name)
 		{

@@ -7,7 +7,7 @@
 // - A control's value is its axis value plus 1 while its button is held, minus 1 while "-NAME" is held, clamped to -1..1.
 //   A button reads as held while the value is above 0; Rewired's negative button while it is below 0.
 // Frames: a press made before a frame is down during that frame (Update, LateUpdate, coroutines) and released at its end,
-// so GetButtonUp/GetKeyUp see it on the next frame; a new press right after a release is down again. Hold(name, n) keeps it held for n frames; SetButton/SetKey hold until released.
+// so GetButtonUp/GetKeyUp see it on the next frame; a new press right after a release is down again. Hold(name, n) keeps it held for n frames; SetButton holds until released.
 // Axes keep their value until set again. Pads: ConnectPad(true) plugs in one more gamepad, ConnectPad(false) unplugs the last
 // one; both raise Rewired's controller events. Everything is cleared by Engine.Reset.
 using System;
@@ -21,7 +21,6 @@ namespace UnityEngine
 		{
 			public string name;
 			public bool isGamepad;
-			internal int id;
 		}
 
 		static Dictionary<string, int> held = new Dictionary<string, int>();
@@ -29,7 +28,6 @@ namespace UnityEngine
 		static Dictionary<string, float> previous = new Dictionary<string, float>();
 		static HashSet<string> fresh = new HashSet<string>();
 		static List<Pad> pads = new List<Pad>();
-		static int nextPadId;
 		public static Vector3 mousePosition;
 		public static int touchCount;
 
@@ -82,24 +80,9 @@ namespace UnityEngine
 			axes[name] = value;
 		}
 
-		public static void SetKey(KeyCode key, bool down)
-		{
-			SetButton(key.ToString(), down);
-		}
-
 		public static void PressKey(KeyCode key)
 		{
 			Press(key.ToString());
-		}
-
-		public static void SetMouse(Vector3 position)
-		{
-			mousePosition = position;
-		}
-
-		public static void SetMouseButton(int button, bool down)
-		{
-			SetButton("Mouse" + button, down);
 		}
 
 		public static IList<Pad> Pads
@@ -124,7 +107,6 @@ namespace UnityEngine
 			Pad pad = new Pad();
 			pad.name = name;
 			pad.isGamepad = isGamepad;
-			pad.id = nextPadId++;
 			pads.Add(pad);
 			Rewired.ReInput.PadChanged(pad, true);
 			return pad;
@@ -236,7 +218,6 @@ namespace UnityEngine
 			previous.Clear();
 			fresh.Clear();
 			pads.Clear();
-			nextPadId = 0;
 			mousePosition = Vector3.zero;
 			touchCount = 0;
 		}

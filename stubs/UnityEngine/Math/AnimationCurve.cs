@@ -10,22 +10,6 @@ namespace UnityEngine
 		float m_InTangent;
 		float m_OutTangent;
 
-		public Keyframe(float time, float value)
-		{
-			m_Time = time;
-			m_Value = value;
-			m_InTangent = 0f;
-			m_OutTangent = 0f;
-		}
-
-		public Keyframe(float time, float value, float inTangent, float outTangent)
-		{
-			m_Time = time;
-			m_Value = value;
-			m_InTangent = inTangent;
-			m_OutTangent = outTangent;
-		}
-
 		public float time { get { return m_Time; } set { m_Time = value; } }
 		public float value { get { return m_Value; } set { m_Value = value; } }
 		public float inTangent { get { return m_InTangent; } set { m_InTangent = value; } }
@@ -41,21 +25,6 @@ namespace UnityEngine
 		public AnimationCurve()
 		{
 			m_Keys = new Keyframe[0];
-		}
-
-		public AnimationCurve(params Keyframe[] keys)
-		{
-			this.keys = keys;
-		}
-
-		public Keyframe[] keys
-		{
-			get { return (Keyframe[])m_Keys.Clone(); }
-			set
-			{
-				m_Keys = value == null ? new Keyframe[0] : (Keyframe[])value.Clone();
-				Array.Sort(m_Keys, (p, q) => p.time.CompareTo(q.time));
-			}
 		}
 
 		// Cubic Hermite between the two keys around time; an infinite tangent makes a step.

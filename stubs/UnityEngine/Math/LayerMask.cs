@@ -45,14 +45,6 @@ namespace UnityEngine
 			return -1;
 		}
 
-		// "" for a layer with no name.
-		public static string LayerToName(int layer)
-		{
-			if (layer < 0 || layer > 31)
-				return "";
-			return names[layer] ?? "";
-		}
-
 		// Unknown names are skipped.
 		public static int GetMask(params string[] layerNames)
 		{

@@ -48,9 +48,6 @@ namespace UnityEngine
 		}
 
 		[Obsolete("Use Random.Range instead")]
-		public static float RandomRange(float min, float max) { return Range(min, max); }
-
-		[Obsolete("Use Random.Range instead")]
 		public static int RandomRange(int min, int max) { return Range(min, max); }
 
 		// A point of a disc of radius 1, evenly spread over its area.

@@ -39,11 +39,6 @@ namespace UnityEngine
 		{
 			get { return sampleRate; }
 		}
-
-		public int samples
-		{
-			get { return (int)(lengthSeconds * sampleRate); }
-		}
 	}
 
 	/// <summary>Plays its clip on the frame clock (unscaled, as audio ignores timeScale): the play head moves by

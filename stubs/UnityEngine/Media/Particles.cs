@@ -26,12 +26,6 @@ namespace UnityEngine
 			public float size;
 		}
 
-		/// <summary>How many particles Emit has been asked for in all (for tests).</summary>
-		public int emittedCount
-		{
-			get { return emitted; }
-		}
-
 		public bool isPlaying
 		{
 			get

@@ -65,12 +65,6 @@ namespace UnityEngine
 			set { SetColor("_Color", value); }
 		}
 
-		public Texture mainTexture
-		{
-			get { return GetTexture("_MainTex"); }
-			set { SetTexture("_MainTex", value); }
-		}
-
 		public void SetColor(string name, Color value)
 		{
 			colors[name] = value;
@@ -92,23 +86,9 @@ namespace UnityEngine
 			floats[name] = value;
 		}
 
-		public float GetFloat(string name)
-		{
-			float f;
-			floats.TryGetValue(name, out f);
-			return f;
-		}
-
 		public void SetTexture(string name, Texture value)
 		{
 			textures[name] = value;
-		}
-
-		public Texture GetTexture(string name)
-		{
-			Texture t;
-			textures.TryGetValue(name, out t);
-			return t;
 		}
 
 		public void EnableKeyword(string keyword)
@@ -117,11 +97,6 @@ namespace UnityEngine
 			{
 				keywords.Add(keyword);
 			}
-		}
-
-		public bool IsKeywordEnabled(string keyword)
-		{
-			return keywords.Contains(keyword);
 		}
 	}
 
@@ -348,7 +323,6 @@ namespace UnityEngine
 		public Sprite sprite;
 		public Color color = Color.white;
 		public bool flipX;
-		public bool flipY;
 	}
 
 	[Serializable]

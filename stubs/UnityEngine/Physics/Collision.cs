@@ -81,11 +81,6 @@ namespace UnityEngine
 			get { return m_Normal; }
 		}
 
-		public float distance
-		{
-			get { return m_Distance; }
-		}
-
 		public Rigidbody rigidbody
 		{
 			get { return m_Collider != null ? m_Collider.attachedRigidbody : null; }

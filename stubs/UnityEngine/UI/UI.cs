@@ -79,7 +79,6 @@ namespace UnityEngine.UI
 	{
 		public Sprite highlightedSprite;
 		public Sprite pressedSprite;
-		public Sprite disabledSprite;
 	}
 
 	[Serializable]
