@@ -162,7 +162,7 @@ namespace UnityEngine
 				Call(b, "OnDisable", null);
 				if (!b.ownerObject.activeInHierarchy)
 				{
-					StopCoroutines(b as MonoBehaviour, c => true);
+					StopCoroutines(b as MonoBehaviour);
 				}
 			}
 		}
@@ -322,11 +322,11 @@ namespace UnityEngine
 			return c;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> which)
+		static void StopCoroutines(MonoBehaviour owner)
 		{
 			foreach (Coroutine c in coroutines.ToArray())
 			{
-				if (c.owner == (object)owner && which(c))
+				if (c.owner == (object)owner)
 				{
 					c.done = true;
 					coroutines.Remove(c);
@@ -544,7 +544,7 @@ namespace UnityEngine
 				{
 					Call(b, "OnDestroy", null);
 				}
-				StopCoroutines(b as MonoBehaviour, co => true);
+				StopCoroutines(b as MonoBehaviour);
 				invokes.RemoveAll(e => e.owner == (object)b);
 			}
 			c.destroyed = true;
