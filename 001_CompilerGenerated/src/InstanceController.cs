@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 [System.Serializable]
 public class InstanceSpawn
@@ -21,8 +22,10 @@ public class InstanceController : MonoBehaviour
 	public bool done;
 	public bool triggered;
 	public int spawnLevel;
+	public int waves;
 
 	public float doneTimer;
+	public List<EnemyNavigator> spawnedCops = new List<EnemyNavigator>();
 
 	public void Start()
 	{
@@ -35,6 +38,11 @@ public class InstanceController : MonoBehaviour
 	/// </summary>
 	public void Update()
 	{
+		// Done once every wave has spawned and none of its cops is still standing.
+		if (triggered && !done && spawnLevel >= waves && spawnedCops.TrueForAll(c => c.isDead || !c.gameObject.activeInHierarchy)) {
+			done = true;
+			GameManager.currentInstance = null;
+		}
 		if (done) {
 			doneTimer += Time.deltaTime;
 			if (doneTimer > 1.5f) {
@@ -66,7 +74,8 @@ public class InstanceController : MonoBehaviour
 		}
 		boundsColliders = newColliders;
 		// Starts min(entries, floor(level)) waves. Each coroutine takes the next unused entry.
-		for (int count = 0; count < Mathf.Min(spawnContents.Length, Mathf.Floor(GameManager.currentLevel)); count++) {
+		waves = (int)Mathf.Min(spawnContents.Length, Mathf.Floor(GameManager.currentLevel));
+		for (int count = 0; count < waves; count++) {
 			StartCoroutine(spawnNext());
 			Debug.Log("spawning next " + GameManager.currentLevel);
 		}
@@ -86,6 +95,7 @@ public class InstanceController : MonoBehaviour
 				// Offsets use an x step of i%4−2 and a z step of 2−i%3, both scaled by 2. For
 				// example, i=0 gives (−4,0,4), and the layout repeats every 12.
 				GameObject spawned = PoolMaster.SpawnReference("Bad Guys", next.kind, transform.position + next.location + (2.0f * new Vector3(i % 4 - 2, 0, -1 * (i % 3 - 2))), Quaternion.identity);
+				spawnedCops.Add(spawned.GetComponent<EnemyNavigator>());
 				// Pooled objects may keep old velocity and rotation, so both are reset.
 				if (spawned.GetComponent<Rigidbody>()) {
 					spawned.GetComponent<Rigidbody>().velocity = Vector3.zero;
