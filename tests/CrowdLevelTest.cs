@@ -7,7 +7,7 @@ using Xunit;
 /// (Scenes.Register: 0-3 front end, 4-24 the levels, 25 Endless Mode). Loaded on its own, a level carries the
 /// game's stand-alone test menu, which starts the crowd for one player.
 /// </summary>
-public abstract class CrowdLevelTest : TestBase
+public abstract class CrowdLevelTest : HostTest
 {
 	protected const string Level = "level 1-1";
 

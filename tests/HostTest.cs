@@ -17,6 +17,19 @@ public abstract class HostTest : TestBase
 		return menu;
 	}
 
+	/// <summary>From the title, one player through the overworld's first pan and newspaper into level 1-1, run for a second.</summary>
+	protected static MenuLogic BootToLevelOne()
+	{
+		MenuLogic menu = Boot();
+		Click("OnePlayerButton");
+		Engine.Step(9 * 60 + 3);
+		InputDevice.Press("Use");
+		Engine.Step(2);
+		Assert.Equal("level 1-1", Scene());
+		Engine.Run(1f);
+		return menu;
+	}
+
 	/// <summary>Clicks the named button as the host's `click` does, then runs a frame.</summary>
 	protected static void Click(string name)
 	{

@@ -6,13 +6,7 @@ public class J03_Pause : HostTest
 	[Fact]
 	public void J03_PauseInALevelFreezesTimeAndShowsThePanel_PauseOrBackResumes()
 	{
-		MenuLogic menu = Boot();
-		Click("OnePlayerButton");
-		Engine.Step(9 * 60 + 3);
-		InputDevice.Press("Use");
-		Engine.Step(2);
-		Assert.Equal("level 1-1", Scene());
-		Engine.Run(1f);
+		MenuLogic menu = BootToLevelOne();
 		Transform leader = CrowdManager.currentLeader1;
 
 		InputDevice.Press("pause");

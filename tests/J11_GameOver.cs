@@ -7,7 +7,7 @@ public class J11_GameOver : CrowdLevelTest
 	[Fact]
 	public void J11_ALeaderDyingAloneEndsTheGameAndARetryReloadsTheLevel()
 	{
-		Load(Level);
+		BootToLevelOne();
 		KillFollowers(1);
 		Hit(GameObject.Find("Player 1"), 1000f);
 		CrowdManager crowd = CrowdManager.instance();
@@ -32,17 +32,19 @@ public class J11_GameOver : CrowdLevelTest
 		Assert.NotSame(crowd, CrowdManager.instance());
 		Assert.False(CrowdManager.instance().gameOver);
 		Assert.Equal(3, Tagged("follower1").Length);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
 	public void J11_PunchOnTheGameOverScreenLeavesForTheOverworld()
 	{
-		Load(Level);
+		BootToLevelOne();
 		KillFollowers(1);
 		Hit(GameObject.Find("Player 1"), 1000f);
 		Engine.Run(0.4f);
 		InputDevice.Press("Punch");
 		Engine.Run(1f);
 		Assert.Equal("Overworld", SceneManager.GetActiveScene().name);
+		Assert.NotNull(Object.FindObjectOfType<OverWorldController>().currentNode);
 	}
 }

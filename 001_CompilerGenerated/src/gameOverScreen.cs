@@ -26,6 +26,8 @@ public class gameOverScreen : MonoBehaviour
 		Player player = ReInput.players.GetPlayer(0);
 		if (player.GetButtonDown("Jump"))
 		{
+			// Game over slowed time to 0.3; the retried level runs at full speed.
+			Time.timeScale = 1f;
 			CrowdManager.transitioningToRetry = true;
 			CrowdManager.transitioning = true;
 		}
