@@ -51,7 +51,10 @@ public class J29_Mutants : TestBase
 		MutantAI turned = Object.FindObjectOfType<MutantAI>();
 		Assert.Equal("RiotCopTransformation", turned.MutantType);
 		Assert.Contains("RiotCopTransformation", turned.GetComponent<Animator>().triggers);
-		Engine.Run(1.7f);
+		Vector3 at = turned.transform.position;
+		Engine.Run(1.3f);
+		Assert.Equal(at, turned.transform.position); // it stays put while it transforms
+		Engine.Run(0.4f);
 		Assert.NotNull(GameObject.Find("Cop Head(Clone)"));
 
 		turned.SendMessage("AttackHit", 30);

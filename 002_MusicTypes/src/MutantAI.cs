@@ -163,12 +163,12 @@ public class MutantAI : MonoBehaviour
                 Player = possibleClosestPlayers.transform;
                 TargetPlayer = Player;
                 enemyStates = EnemyStates.Moving;
-                StartCoroutine(TransformationDone(0.3f));
+                TransformationDone(0.3f);
                 
             }
         }
 
-        StartCoroutine(TransformationDone(0.1f));
+        TransformationDone(0.1f);
 
     }
 
