@@ -10,13 +10,14 @@ public class J30_WoodChipper : TestBase
 		Engine.Build(() =>
 		{
 			Menu();
-			// Built first and active, parked until revealed, so the gang finds it when enabled.
+			// Hidden until the reveal switches it on.
 			GameObject c = Put("Gacy Wood Chipper", Vector3.zero, null, "floor", typeof(BoxCollider), typeof(WoodChipperScript));
 			c.layer = LayerMask.NameToLayer("Ignore Raycast");
 			c.GetComponent<BoxCollider>().size = new Vector3(4, 1, 4);
 			chipper = c.GetComponent<WoodChipperScript>();
 			chipper.Health = 100;
 			chipper.Speed = 1;
+			c.SetActive(false);
 			Body("Player", "Player", new Vector3(10, 0, 0));
 			Trigger("Reveal", new Vector3(10, 0, 0), typeof(RevealWoodChipper)).GetComponent<RevealWoodChipper>().WoodChipper = c;
 

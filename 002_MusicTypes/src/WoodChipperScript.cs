@@ -6,7 +6,13 @@ using UnityEngine;
 /// </summary>
 public class WoodChipperScript : MonoBehaviour
 {
-	public static WoodChipperScript woodChipper;
+	/// <summary>
+	/// The chipper waits hidden until it is revealed, so it is looked for among hidden objects too.
+	/// </summary>
+	public static WoodChipperScript woodChipper
+	{
+		get { return FindObjectOfType<WoodChipperScript>(true); }
+	}
 
 	public float Health;
 
@@ -20,16 +26,7 @@ public class WoodChipperScript : MonoBehaviour
 
 	void Awake()
 	{
-		woodChipper = this;
 		startZ = transform.position.z;
-	}
-
-	void OnDestroy()
-	{
-		if (woodChipper == this)
-		{
-			woodChipper = null;
-		}
 	}
 
 	void Update()

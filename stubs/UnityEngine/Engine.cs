@@ -48,12 +48,12 @@ namespace UnityEngine
 			return LiveObjects();
 		}
 
-		internal static List<Object> FindAll(Type type)
+		internal static List<Object> FindAll(Type type, bool includeInactive = false)
 		{
 			List<Object> found = new List<Object>();
 			foreach (GameObject go in LiveObjects())
 			{
-				if (!go.activeInHierarchy)
+				if (!includeInactive && !go.activeInHierarchy)
 				{
 					continue;
 				}

@@ -142,18 +142,18 @@ namespace UnityEngine
 			return (T)Instantiate((Object)original, position, rotation, parent);
 		}
 
-		public static Object FindObjectOfType(Type type)
+		public static Object FindObjectOfType(Type type, bool includeInactive = false)
 		{
-			foreach (Object o in Engine.FindAll(type))
+			foreach (Object o in Engine.FindAll(type, includeInactive))
 			{
 				return o;
 			}
 			return null;
 		}
 
-		public static T FindObjectOfType<T>() where T : Object
+		public static T FindObjectOfType<T>(bool includeInactive = false) where T : Object
 		{
-			return (T)FindObjectOfType(typeof(T));
+			return (T)FindObjectOfType(typeof(T), includeInactive);
 		}
 
 		public static Object[] FindObjectsOfType(Type type)
