@@ -4,7 +4,7 @@ using Xunit;
 public class J41_LevelMusic : CrowdLevelTest
 {
 	[Fact]
-	public void J41_FightingRaisesTheMusicCalmLowersItAndGameOverPlaysTheLoseMusic()
+	public void J41_FightingRaisesTheMusicCalmLowersItTheBossTrackStaysAndGameOverPlaysTheLoseMusic()
 	{
 		Load(Level);
 		MusicBox music = Get<MusicBox>("MusicBox");
@@ -22,6 +22,13 @@ public class J41_LevelMusic : CrowdLevelTest
 		// Ten quiet seconds let it step down a track.
 		Engine.Run(12f);
 		Assert.Equal(1, music.currentTrack);
+
+		// The boss track alone plays on, however quiet it gets.
+		MusicBox.BossFight();
+		Engine.Run(12f);
+		Assert.Equal("Boss", music.sourceA.clip.name);
+		Assert.Equal(1f, music.sourceA.volume);
+		Assert.False(music.sourceB.isPlaying);
 
 		KillFollowers(1);
 		Hit(CrowdManager.currentLeader1.gameObject, 1000f);

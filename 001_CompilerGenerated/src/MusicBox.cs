@@ -157,6 +157,7 @@ public class MusicBox : MonoBehaviour {
 		}
 
 		public void SwitchToBossMusic(){
+			_StopMusic();
 			sourceA.loop = true;
 			sourceA.clip = bossMusic;
 			sourceA.timeSamples = 0;
