@@ -80,11 +80,16 @@ public class J42_MusicSystem : TestBase
 				music.audioClipList = new[] { new AudioClip("LoopA", 2) };
 				music.testRunName = "Run7";
 				music.showDebug = music.saveDebugToLogFile = true;
+				Seed(music.gameObject, music, TriggerVia.InputGetMouseButtonDown, MusicFunction.LoopImmediate).mouseButton = MouseButton.LeftClick;
 			});
 			music.LoopImmediate(0.25f, 3);
 			Engine.Step();
 			Assert.Equal("silence", Loudest(music));
-			music.LoopImmediate(0.25f, 0);
+			// A left-click seed does not answer the right button, and starts loop 0 on the left one.
+			InputDevice.Press("Mouse1");
+			Engine.Step();
+			Assert.Equal("silence", Loudest(music));
+			InputDevice.Press("Mouse0");
 			Engine.Step();
 			Assert.Equal("LoopA", Loudest(music));
 			string log = File.ReadAllText("Test_Results.txt");

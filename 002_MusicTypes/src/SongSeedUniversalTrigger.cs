@@ -551,9 +551,9 @@ public class SongSeedUniversalTrigger : MonoBehaviour
 
 		else if (trigger == TriggerVia.InputGetMouseButtonDown)
 		{
-			// The enum's underlying integer is used as the button index, so its values must follow
-			// Unity's order: 0 left, 1 right, 2 middle.
-			if (Input.GetMouseButtonDown(Convert.ToInt32(mouseButton)))
+			// The enum counts from None = 0, so one less than its integer is Unity's button index:
+			// 0 left, 1 right, 2 middle.
+			if (Input.GetMouseButtonDown(Convert.ToInt32(mouseButton) - 1))
 			{
 				TriggerMusicFunction();
 			}
@@ -561,7 +561,7 @@ public class SongSeedUniversalTrigger : MonoBehaviour
 
 		else if (trigger == TriggerVia.InputGetMouseButtonUp)
 		{
-			if (Input.GetMouseButtonUp(Convert.ToInt32(mouseButton)))
+			if (Input.GetMouseButtonUp(Convert.ToInt32(mouseButton) - 1))
 			{
 				TriggerMusicFunction();
 			}
