@@ -26,4 +26,20 @@ public class J07_Achievements : HostTest
 		Assert.False(menu.steam);
 		Assert.False(menu.gog);
 	}
+
+	[Fact]
+	public void J07_TheLadderAchievementIsSentAfterHalfASecondsStayOnTheLadder()
+	{
+		Heard menu = null;
+		Engine.Build(() =>
+		{
+			menu = Make("MenuCanvasAndScript", typeof(Heard)).GetComponent<Heard>();
+			Trigger("Ladder", Vector3.zero, typeof(LadderTrigger));
+			Body("Player", "Player", Vector3.zero);
+		});
+		Engine.Run(0.45f);
+		Assert.Empty(menu.got);
+		Engine.Run(0.11f); // counted in OnTriggerStay with the fixed step's Time.deltaTime
+		Assert.Equal(new[] { "TWR_Ladder" }, menu.got);
+	}
 }

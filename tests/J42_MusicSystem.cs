@@ -24,6 +24,23 @@ public class J42_MusicSystem : TestBase
 	}
 
 	[Fact]
+	public void J42_AClickOnTheTestPanelsLoopButtonStartsThatLoop()
+	{
+		MusicManager music = null;
+		Engine.Build(() =>
+		{
+			music = Make("Music", typeof(MusicManager)).GetComponent<MusicManager>();
+			music.audioClipList = new[] { new AudioClip("Intro", 2), new AudioClip("Bridge", 1), new AudioClip("Outro", 1), new AudioClip("Loop01", 2) };
+			Put("Panel", Vector3.zero, music.transform, "Untagged", typeof(SystemTester));
+		});
+		Engine.Run(0.5f);
+		Assert.Equal("silence", Loudest(music));
+		InputDevice.Click("LP01"); // LoopPost of track 3
+		Engine.Run(0.5f);
+		Assert.Equal("Loop01", Loudest(music));
+	}
+
+	[Fact]
 	public void J42_ALoopGoesThroughABridgeToAnotherLoopAfterItEndsThenFadesToAStop()
 	{
 		MusicManager music = null;

@@ -132,4 +132,5 @@ public class Heard : MonoBehaviour
 	void BeginVictory() { got.Add("BeginVictory"); }
 	void ShowResults() { got.Add("ShowResults"); }
 	void GoUp() { got.Add("GoUp"); }
+	void HandleAchievement(string id) { got.Add(id); }
 }

@@ -792,7 +792,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Runs one frame: Start, FixedUpdate and physics, Update, Invokes and coroutines, LateUpdate, end of frame.</summary>
+		/// <summary>Runs one frame: Start, FixedUpdate and physics (Time.deltaTime is the fixed step there), Update, Invokes and coroutines, LateUpdate, OnGUI, end of frame.</summary>
 		public static void Step()
 		{
 			Time.frameCount++;
@@ -802,11 +802,13 @@ namespace UnityEngine
 			Time.realtimeSinceStartup += Time.unscaledDeltaTime;
 			Time.timeSinceLevelLoad += Time.deltaTime;
 			RunStarts();
+			float frameDeltaTime = Time.deltaTime;
 			fixedAccumulator += Time.deltaTime;
 			while (fixedAccumulator >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0f)
 			{
 				fixedAccumulator -= Time.fixedDeltaTime;
 				Time.fixedTime += Time.fixedDeltaTime;
+				Time.deltaTime = Time.fixedDeltaTime;
 				ForEachBehaviour("FixedUpdate");
 				if (FixedStep != null)
 				{
@@ -814,10 +816,12 @@ namespace UnityEngine
 				}
 				RunCoroutines("fixed");
 			}
+			Time.deltaTime = frameDeltaTime;
 			ForEachBehaviour("Update");
 			RunInvokes();
 			RunCoroutines("update");
 			ForEachBehaviour("LateUpdate");
+			ForEachBehaviour("OnGUI");
 			if (FrameEnd != null)
 			{
 				FrameEnd();

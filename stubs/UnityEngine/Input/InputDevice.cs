@@ -8,6 +8,7 @@
 //   A button reads as held while the value is above 0; Rewired's negative button while it is below 0.
 // Frames: a press made before a frame is down during that frame (Update, LateUpdate, coroutines) and released at its end,
 // so GetButtonUp/GetKeyUp see it on the next frame; a new press right after a release is down again. Hold(name, n) keeps it held for n frames; SetButton holds until released.
+// Click(text) clicks the immediate-mode (OnGUI) button of that text: GUI.Button with it returns true once during the next frame.
 // Axes keep their value until set again. Pads: ConnectPad(true) plugs in one more gamepad, ConnectPad(false) unplugs the last
 // one; both raise Rewired's controller events. Everything is cleared by Engine.Reset.
 using System;
@@ -28,6 +29,7 @@ namespace UnityEngine
 		static Dictionary<string, float> previous = new Dictionary<string, float>();
 		static HashSet<string> fresh = new HashSet<string>();
 		static List<Pad> pads = new List<Pad>();
+		static string click;
 		public static Vector3 mousePosition;
 		public static int touchCount;
 
@@ -78,6 +80,11 @@ namespace UnityEngine
 		public static void SetAxis(string name, float value)
 		{
 			axes[name] = value;
+		}
+
+		public static void Click(string text)
+		{
+			click = text;
 		}
 
 		public static void PressKey(KeyCode key)
@@ -172,6 +179,16 @@ namespace UnityEngine
 			return Now(name) < 0f && (Before(name) >= 0f || fresh.Contains("-" + name));
 		}
 
+		internal static bool Clicked(string text)
+		{
+			if (click != text)
+			{
+				return false;
+			}
+			click = null;
+			return true;
+		}
+
 		/// True when any held button or key went down this frame.
 		internal static bool AnyButtonDown()
 		{
@@ -193,6 +210,7 @@ namespace UnityEngine
 		{
 			fresh.Clear();
 			previous.Clear();
+			click = null;
 			foreach (string name in axes.Keys)
 			{
 				previous[name] = Now(name);
@@ -218,6 +236,7 @@ namespace UnityEngine
 			previous.Clear();
 			fresh.Clear();
 			pads.Clear();
+			click = null;
 			mousePosition = Vector3.zero;
 			touchCount = 0;
 		}
