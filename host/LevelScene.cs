@@ -205,9 +205,11 @@ public static class LevelScene
 		ground.transform.position = new Vector3(100f, -0.5f, -5f);
 		ground.GetComponent<BoxCollider>().size = new Vector3(400f, 1f, 20f);
 
-		// MenuLogic switches "MenuCamera" off and "Action Camera" on when a level starts.
+		// MenuLogic switches "MenuCamera" off and "Action Camera" on when a level starts. The game
+		// finds ScreenShake on the object tagged "Cameraman" (FindGameObjectWithTag("Cameraman")
+		// .GetComponent<ScreenShake>()), so it sits there, over the "Main Camera" with its shaker.
 		GameObject action = Obj("Action Camera", cameraParent);
-		GameObject cameraman = Obj("Cameraman", action.transform, typeof(followPlayer));
+		GameObject cameraman = Obj("Cameraman", action.transform, typeof(followPlayer), typeof(ScreenShake));
 		cameraman.tag = "Cameraman";
 		followPlayer follow = cameraman.GetComponent<followPlayer>();
 		follow.mask = 1 << FloorLayer;
@@ -216,7 +218,7 @@ public static class LevelScene
 		follow.refreshTimer = 1f;
 		follow.loseCurve = new AnimationCurve();
 		follow._UI = Obj("UI", cameraman.transform);
-		GameObject main = Obj("Main Camera", cameraman.transform, typeof(Camera), typeof(ObliqueProjection), typeof(ScreenShake), typeof(shaker), typeof(OLDTVFilter), typeof(AudioListener));
+		GameObject main = Obj("Main Camera", cameraman.transform, typeof(Camera), typeof(ObliqueProjection), typeof(shaker), typeof(OLDTVFilter), typeof(AudioListener));
 		main.tag = "MainCamera";
 		Obj("Perspective", cameraman.transform, typeof(PerspectiveChanger)).GetComponent<PerspectiveChanger>().cameras = new ObliqueProjection[] { main.GetComponent<ObliqueProjection>() };
 		GameObject menuCamera = Obj("MenuCamera", cameraParent, typeof(Camera));
@@ -457,6 +459,16 @@ public static class LevelScene
 	}
 
 	/// <summary>
+	/// The mass of a crowd member's body (leaders, followers and the pooled ones, any of whom may lead).
+	/// In the air AltMovement steers with an impulse of 20 × runSpeed × the sideways stick, halved (36
+	/// at a full run), on every physics step, on top of the speed it has just clamped to runSpeed (3.6):
+	/// a mass of 12 keeps that at 3.6 + 3 = 6.6 u/s and a running jump to about 4 units, where a mass
+	/// of 1 flies at 40 u/s. The mass also softens the downward force that cuts a jump short, so a
+	/// much heavier body (20, as the endless mech) hops higher and longer, about 7 units.
+	/// </summary>
+	public const float CrowdMass = 12f;
+
+	/// <summary>
 	/// A crowd member: a leader (tag "Player", AltMovement, its aiming target "Target1"/"Target2"
 	/// and reticle "Reticle1"/"Reticle2") or a follower of that leader, tagged "follower" + number,
 	/// sharing the leader's target and reticle.
@@ -464,6 +476,7 @@ public static class LevelScene
 	public static GameObject Member(string name, Transform parent, int leaderNumber, bool leader, Vector3 position)
 	{
 		GameObject go = Body(name, parent, position, leader ? PlayerLayer : FriendlyLayer);
+		go.GetComponent<Rigidbody>().mass = CrowdMass;
 		go.tag = leader ? "Player" : "follower" + leaderNumber;
 		go.AddComponent<dummyNavmesh>();
 		go.AddComponent<Damageable>();

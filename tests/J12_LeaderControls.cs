@@ -21,6 +21,30 @@ public class J12_LeaderControls : CrowdLevelTest
 		Assert.True(top > 1.5f, "jumps to " + top);
 		Assert.True(CrowdManager.followLeader1.grounded);
 
+		// A running jump steers in the air (an impulse on each physics step, after the clamp to the
+		// run speed) but does not fly: it keeps near the run speed and lands a few units on.
+		AltMovement move = leader.GetComponent<AltMovement>();
+		Rigidbody body = leader.GetComponent<Rigidbody>();
+		InputDevice.SetAxis("Horizontal", 1f);
+		Engine.Run(0.5f);
+		float from = leader.position.x, airSpeed = 0f;
+		int airFrames = 0;
+		InputDevice.Press("Jump");
+		for (int i = 0; i < 120 && (airFrames == 0 || !CrowdManager.followLeader1.grounded); i++)
+		{
+			Engine.Step();
+			if (!CrowdManager.followLeader1.grounded)
+			{
+				airFrames++;
+				airSpeed = Mathf.Max(airSpeed, new Vector3(body.velocity.x, 0f, body.velocity.z).magnitude);
+			}
+		}
+		InputDevice.SetAxis("Horizontal", 0f);
+		Assert.True(airFrames > 5 && CrowdManager.followLeader1.grounded, "in the air for " + airFrames + " frames, then lands");
+		Assert.True(airSpeed <= 2f * move.runSpeed, "air speed " + airSpeed + " against a run speed of " + move.runSpeed);
+		Assert.InRange(leader.position.x - from, 1f, 5f);
+		Engine.Run(0.5f);
+
 		// The aiming stick puts the target 7 units out on that side, and the reticle follows it.
 		InputDevice.SetAxis("HorizontalTarget", -1f);
 		Engine.Step(2);
