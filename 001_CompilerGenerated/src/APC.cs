@@ -171,7 +171,7 @@ public class APC : MonoBehaviour
             {
                 // Each step moves velocity a fraction of 5 × fixedDeltaTime toward zero (0.1 at a
                 // 0.02 s step), until horizontal speed drops to 1 or below.
-                _rigidbody.velocity = Vector3.Lerp(_rigidbody.velocity * ((Component)this).transform.localScale.x, Vector3.zero, (float)(Time.fixedDeltaTime * 5f));
+                _rigidbody.velocity = Vector3.Lerp(_rigidbody.velocity, Vector3.zero, (float)(Time.fixedDeltaTime * 5f));
             }
             else
             {
