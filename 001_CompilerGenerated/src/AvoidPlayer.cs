@@ -331,7 +331,7 @@ using System.Collections;
                     // The approach step is skipped within sqrt 2 (about 1.41 units) of the target.
                     if(CTarg.sqrMagnitude > 2)
                     {
-                        if(_rigidbody.velocity.x < 4)
+                        if(Mathf.Abs(_rigidbody.velocity.x) < 4)
                         {
                             {
                                 CTarg.y = 0;
