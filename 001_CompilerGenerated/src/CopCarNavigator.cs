@@ -228,8 +228,8 @@ public class CopCarNavigator : MonoBehaviour
 
 		public virtual void Seek()
 		{
-			// seeking blocks overlapping requests. It clears only on a successful path, so after
-			// an errored one later calls do nothing.
+			// seeking blocks overlapping requests. It clears when any request completes, including
+			// an errored one.
 			if (!(seeking))
 			{
 				seeking = true;
@@ -245,6 +245,7 @@ public class CopCarNavigator : MonoBehaviour
 
 		public virtual void onPathComplete(Path p)
 		{
+			seeking = false;
 			if (!(p.error))
 			{
 				path = p;
