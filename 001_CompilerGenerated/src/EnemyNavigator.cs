@@ -176,8 +176,8 @@ public class EnemyNavigator : MonoBehaviour
 				path = p as ABPath;
 				path.Claim(this);
 				currentIndex = 0;
-				seeking = false;
 			}
+			seeking = false;
 		}
 
 		public virtual void Main()
