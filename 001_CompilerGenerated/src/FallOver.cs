@@ -48,6 +48,7 @@ public class FallOver : MonoBehaviour
 				}
 				avatar.SetSprite(sidewaysName);
 				downCollider.enabled = true;
+				upCollider.enabled = false;
 				// In permanent mode the dust burst fires once, and triggered then stops the
 				// upright branch from restoring.
 				if (permanent && false == (triggered))
