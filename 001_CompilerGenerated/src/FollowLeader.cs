@@ -393,10 +393,10 @@ public partial class FollowLeader : MonoBehaviour
 		comboCounter -= Time.deltaTime;
 		attackCoolDown -= Time.deltaTime;
 
-		if ((!ReInput.players.GetPlayer(actingPlayer).GetButtonDown("Fire1")) & !(attackHeld >= holdThreshold))
+		if ((!ReInput.players.GetPlayer(actingPlayer).GetButton("Fire1")) & !(attackHeld >= holdThreshold))
 			attackHeld = 0;
 
-		if (!ReInput.players.GetPlayer(actingPlayer).GetButtonDown("Fire1"))
+		if (!ReInput.players.GetPlayer(actingPlayer).GetButton("Fire1"))
 			fireReleased = true;
 
 		if (playerControlled && ReInput.players.GetPlayer(actingPlayer).GetButtonDown("Use"))
@@ -470,7 +470,7 @@ public partial class FollowLeader : MonoBehaviour
 		if (_heldObject != null)
 			((Rigidbody)_heldObject.GetComponent(typeof(Rigidbody))).velocity = Vector3.zero;
 
-		if (ReInput.players.GetPlayer(actingPlayer).GetButtonDown("Fire1") && !truckMode)
+		if (ReInput.players.GetPlayer(actingPlayer).GetButton("Fire1") && !truckMode)
 			attackHeld += Time.deltaTime;
 		else
 		{
