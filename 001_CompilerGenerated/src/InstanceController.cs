@@ -109,7 +109,7 @@ public class InstanceController : MonoBehaviour
 					}
 					if (patrol != null)
 						patrol.waypoints = waypoints;
-					else {
+					else if (waypoints.Length > 0) {
 						// Without a PatrolRoute, a marker at the first waypoint is the target. It
 						// is parented here so it is destroyed with the instance.
 						Transform target = new GameObject().transform;
