@@ -51,7 +51,8 @@ public class MusicBox : MonoBehaviour {
 
 
 		public void OnDestroy(){
-			instance = null;
+			if(instance == this)
+				instance = null;
 		}
 		public void Awake()
 		{
@@ -236,10 +237,10 @@ public class MusicBox : MonoBehaviour {
 						return;
 				// Waits for a phrase boundary: 22050 * 1.25 = 27562.5 samples, which is 0.625 s at
 				// 44100 Hz, allowing two frames of slack; the timing assumes 44100 Hz.
+				if(currentTrack == tracks.Length - 1 && !begun)
+					noiseBus.timeSamples = 0;
 				begun = true;
 
-				if(currentTrack == tracks.Length - 1)
-					noiseBus.timeSamples = 0;
 				_fade = _fade + Time.deltaTime;
 				//sync things
 
@@ -275,6 +276,8 @@ public class MusicBox : MonoBehaviour {
 		public void _Escalate(){
 			if(!elevator){
 				_SetTo(Mathf.Min(currentTrack+1,tracks.Length-1));
+				if(trackOnDeck <= currentTrack)
+					trackOnDeck = -1;
 			}
 		}
 
