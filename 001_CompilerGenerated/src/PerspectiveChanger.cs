@@ -25,7 +25,8 @@ public class PerspectiveChanger : MonoBehaviour {
 	}
 
 	public void OnDestroy() {
-		_instance = null;
+		if(_instance == this)
+			_instance = null;
 	}
 
 
