@@ -20,9 +20,12 @@ public class PlayOnCondition : MonoBehaviour
     {
         timeOut = 1.5f;
 
-        if (anim != null)
+        if (anim == null)
         {
             anim = (tk2dSpriteAnimator) GetComponent(typeof(tk2dSpriteAnimator));
+        }
+        if (anim != null)
+        {
             initialFrame = anim.Sprite.GetSpriteIdByName("blank");
         }
 
