@@ -55,6 +55,8 @@ public class SizeBubble : MonoBehaviour{
 			if (frame.name == frameName){
 				// Copies into the existing _currentFrame rather than replacing it, so
 				// _currentFrame must already exist.
+				if (_currentFrame.obj != null && _currentFrame.obj != frame.obj)
+					_currentFrame.obj.SetActive(false);
 				_currentFrame.obj = frame.obj;
 				_currentFrame.dimensions = frame.dimensions;
 				show = true;
