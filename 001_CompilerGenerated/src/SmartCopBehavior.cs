@@ -538,6 +538,12 @@ public class SmartCopBehavior : MonoBehaviour
             yield break;
         }
         if (!panicking) anim.Play(hurtAnim);
+        else
+        {
+            // The looping panic clip never completes, so invincibility is lifted here instead.
+            invincible = false;
+            navigator.invincible = false;
+        }
         anim.AnimationCompleted = (animator, clip) => EndInvincibility();
         LookForPlayer();
         // This guard stops overlapping hits from starting several tint cycles that would fight
@@ -594,7 +600,9 @@ public class SmartCopBehavior : MonoBehaviour
         BroadcastMessage("Reset", SendMessageOptions.DontRequireReceiver);
         DecalDrawer.instance.Add("ash", transform.position, Vector3.forward);
         Transform child;
-        var children = UnityRuntimeServices.GetEnumerator(transform);
+        var childList = new Transform[transform.childCount];
+        for (int i = 0; i < childList.Length; i++) childList[i] = transform.GetChild(i);
+        var children = childList.GetEnumerator();
         System.Object current;
         for (; children.MoveNext();)
         {
