@@ -28,8 +28,11 @@ public class placeAtEstimate : MonoBehaviour {
 		else
 		{
 
-			if (player.tag != "Player")
-				player = GameObject.FindGameObjectWithTag("Player").transform;
+			if (player == null || player.tag != "Player")
+			{
+				GameObject p = GameObject.FindGameObjectWithTag("Player");
+				player = p != null ? p.transform : null;
+			}
 		
 
 			if (player == null)
