@@ -88,7 +88,7 @@ public class APCTipOverScript : MonoBehaviour
 		{
 			this.Hose.GetComponent<APCGunScript>().enabled = false;
 		}
-		else
+		else if (this.PlayerDistance < 14f)
 		{
 			this.Hose.GetComponent<APCGunScript>().enabled = true;
 		}
