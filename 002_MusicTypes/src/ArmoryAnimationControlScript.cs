@@ -42,10 +42,10 @@ public class ArmoryAnimationControlScript : MonoBehaviour
 				this.Businessmen[i].SetActive(true);
 			}
 		}
-		// The 0.1 s window is what limits this call. Every frame whose timer lands inside it calls
-		// FinishLevel.
-		if (this.UnfoldTimer >= 3f && this.UnfoldTimer <= 3.1f)
+		// FinishLevel is called once, on the first frame whose timer reaches 3 s.
+		if (this.UnfoldTimer >= 3f && !this.resultsShown)
 		{
+			this.resultsShown = true;
 			this.FinishLevel();
 		}
 	}
@@ -98,6 +98,8 @@ public class ArmoryAnimationControlScript : MonoBehaviour
 	public float UnfoldTimer;
 
 	private float TransparancyValue;
+
+	private bool resultsShown;
 
 	public string NextLevelName;
 
