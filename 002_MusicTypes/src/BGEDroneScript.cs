@@ -163,7 +163,7 @@ public class BGEDroneScript : MonoBehaviour
         {
             // The drone must be within 5 degrees of level before it attacks. ZapAttack then levels
             // it further, to 0.5 degrees, before firing.
-            if (Mathf.Abs(transform.eulerAngles.z) > 5)
+            if (Mathf.Abs(Mathf.DeltaAngle(0f, transform.eulerAngles.z)) > 5)
             {
                 transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0, 0, 0), 3f * Time.deltaTime);
             }
@@ -192,7 +192,7 @@ public class BGEDroneScript : MonoBehaviour
     //////////////Attacking////////////////
     void ZapAttack()
     {
-        if (Mathf.Abs(transform.eulerAngles.z) > .5)
+        if (Mathf.Abs(Mathf.DeltaAngle(0f, transform.eulerAngles.z)) > .5)
         {
             transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0, 0, 0), 3f * Time.deltaTime);
         }
