@@ -20,6 +20,7 @@ public class DelayedFadeIN : MonoBehaviour
         // Re-enabling restarts the delay. sRenderer is still null on the first enable because
         // OnEnable runs before Start.
         timeSinceStart = 0f;
+        done = false;
 
         if(sRenderer != null)
         {
