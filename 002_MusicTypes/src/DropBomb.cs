@@ -29,6 +29,7 @@ public class DropBomb : MonoBehaviour
         // skipping the fuse.
         if(col.gameObject.tag == "player_projectile" || col.gameObject.tag == "Untagged" || col.gameObject.tag == "floor")
         {
+            CancelInvoke("DeathFunction");
             DeathFunction();
         }
     }

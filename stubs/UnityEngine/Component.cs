@@ -183,5 +183,10 @@ namespace UnityEngine
 		{
 			Engine.AddInvoke(this, methodName, time, repeatRate);
 		}
+
+		public void CancelInvoke(string methodName)
+		{
+			Engine.CancelInvoke(this, methodName);
+		}
 	}
 }

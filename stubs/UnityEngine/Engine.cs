@@ -455,6 +455,11 @@ namespace UnityEngine
 			invokes.Add(e);
 		}
 
+		internal static void CancelInvoke(MonoBehaviour owner, string method)
+		{
+			invokes.RemoveAll(e => e.owner == (object)owner && e.method == method);
+		}
+
 		static void RunInvokes()
 		{
 			foreach (InvokeEntry e in invokes.ToArray())
