@@ -103,6 +103,7 @@ public class GacyGangScript : MonoBehaviour {
                 Followers[i].GetComponent<GacyGangScript>().Leader = gameObject;
                 if (IsInBossLevel) {
                     Followers[i].GetComponent<GacyGangScript>().IsInBossLevel = true;
+                    Followers[i].GetComponent<GacyGangScript>().FindBoss();
                 }
             }
             FindBoss();
@@ -245,6 +246,8 @@ public class GacyGangScript : MonoBehaviour {
             }
             else if (XDistance <= 1 || Speed <= 0 || !CharacterAnimator.GetBool("IsMoving")) { //if player is too close or Gacy doesnt have speed
                 Speed = 0;
+                _gacyLeaderStates = GacyLeaderStates.Moving;
+                CharacterAnimator.SetBool("IsMoving", true);
             }
             else if (XDistance <= XRange && standStill) { //if player is close and Gacy doesnt need to move
                 IsOrdering = true;
