@@ -99,5 +99,6 @@ public class Graph : MonoBehaviour
             color.g = position.y;
             points[i].color = color;
         }
+        GetComponent<ParticleSystem>().SetParticles(points, points.Length);
     }
 }

@@ -5,7 +5,7 @@ namespace UnityEngine
 {
 	/// <summary>Plays (on enable when playOnAwake, or by Play) until Stop, until its object is disabled, or, when not
 	/// looping, until duration plus startLifetime has passed on the game clock. Emit counts the particles asked for;
-	/// none are simulated or drawn. It is a Behaviour here only so the engine's OnEnable/OnDisable reach it.</summary>
+	/// SetParticles keeps a copy of the particles handed in; none are simulated or drawn. It is a Behaviour here only so the engine's OnEnable/OnDisable reach it.</summary>
 	[Serializable]
 	[RequireComponent(typeof(ParticleSystemRenderer))]
 	public class ParticleSystem : Behaviour
@@ -18,6 +18,7 @@ namespace UnityEngine
 		[NonSerialized] bool playing;
 		[NonSerialized] float playStart;
 		[NonSerialized] int emitted;
+		[NonSerialized] Particle[] particles = new Particle[0];
 
 		public struct Particle
 		{
@@ -59,6 +60,12 @@ namespace UnityEngine
 			{
 				emitted += count;
 			}
+		}
+
+		public void SetParticles(Particle[] particles, int size)
+		{
+			this.particles = new Particle[size];
+			Array.Copy(particles, this.particles, size);
 		}
 
 		void Awake()
