@@ -106,15 +106,15 @@ public class HandAI : MonoBehaviour {
 	//Changes Hand projection, mainly because we can only have a set number of atacks
 	public void GetTarget(){
 		// The integer Range excludes the upper bound, so this is 0 or 1. When the rolled player is
-		// not available the method rolls again.
+		// not available the method rolls again, as long as either player is available.
 		int decideTarget = Random.Range(0, 2);
 		if (Health > 0) {
 			if (decideTarget == 0 && Player1.gameObject.activeInHierarchy)
 				Player = GameObject.FindGameObjectWithTag ("LeaderFlag").transform;
-			else if (decideTarget == 1 && Player2 != null) {
+			else if (decideTarget == 1 && Player2 != null && Player2.gameObject.activeInHierarchy) {
 				if (menuLogic.numPlayers == 2)
 					Player = GameObject.FindGameObjectWithTag ("PinkFlag").transform;
-			} else
+			} else if (Player1.gameObject.activeInHierarchy || (Player2 != null && Player2.gameObject.activeInHierarchy))
 				GetTarget ();
 		}
 	}
@@ -489,7 +489,6 @@ public class HandAI : MonoBehaviour {
 			// Every projectile hit schedules its own DamageRecover, even while protected.
 			Invoke ("DamageRecover", 0.5f);
 			if (tempProtect == false) {
-				tempProtect = true;
 				AttackHit (5f);
 			}
 		}
@@ -541,7 +540,6 @@ public class HandAI : MonoBehaviour {
 			DetectionParticle.transform.parent = this.gameObject.transform;
 			Invoke ("DamageRecover", 1f);
 			if (tempProtect == false) {
-				tempProtect = true;
 				AttackHit(5f);
 			}
 		}
