@@ -11,6 +11,8 @@ public class HaymarketBomb : MonoBehaviour {
     public Transform explosion;
     private float dudCount;
     private Animator _animator;
+    private RigidbodyConstraints _savedConstraints;
+    private bool _frozen;
     public AudioClip explosionSound;
 	public float healthNerfModifier;
 	public float forceNerfModifier;
@@ -27,6 +29,10 @@ public class HaymarketBomb : MonoBehaviour {
         _animator = GetComponent<Animator>();
 		dudCount = 0;
 		fuse.SetActive (true);
+		if (_frozen) {
+			GetComponent<Rigidbody>().constraints = _savedConstraints;
+			_frozen = false;
+		}
     }
     void Update()
     {
@@ -46,6 +52,10 @@ public class HaymarketBomb : MonoBehaviour {
     }
 	public void F_Em_Up(){
 		fuse.SetActive (false);
+        if (!_frozen) {
+            _savedConstraints = GetComponent<Rigidbody>().constraints;
+            _frozen = true;
+        }
         GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
         GetComponent<SpriteRenderer>().enabled = false;
 		Instantiate(explosion, gameObject.transform.position, Quaternion.identity);
