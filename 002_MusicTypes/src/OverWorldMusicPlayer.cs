@@ -58,6 +58,8 @@ public class OverWorldMusicPlayer : MonoBehaviour {
     }
     public void SwitchMusic(int from, int to, float time)
     {
+        if (switching && fromAudio != null)
+            fromAudio.volume = 0;
         switching = true;
 
         // currentWorld changes at once, so a Set during a fade starts a new fade from this target.
