@@ -70,6 +70,7 @@ public class PressPlay : MonoBehaviour {
         {
             if (bossFightVictory) //if the video is actually to congratulate the player of finish the boss fight
             {
+                actuallyStarted = false;
                 SubTSwitcher.current.EndSubSync();
                 nonSwitchVideoStorage.SetActive(false);
                 Time.timeScale = 1;
