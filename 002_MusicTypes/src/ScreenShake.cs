@@ -7,6 +7,7 @@ public class ScreenShake : MonoBehaviour {
     float ShakeAmount;
     float ShakeTimer;
     float lastShakeTimer;
+    Vector2 lastShakeOffset;
 
     MenuLogic _menuLogic;
 
@@ -36,11 +37,14 @@ public class ScreenShake : MonoBehaviour {
             Rewired.ReInput.players.GetPlayer(0).SetVibration(0, vib);
             Rewired.ReInput.players.GetPlayer(1).SetVibration(0, vib);
             Vector2 v2 = Random.insideUnitCircle * ShakeAmount;
-            transform.position = new Vector3(transform.position.x + v2.x, transform.position.y + v2.y, transform.position.z);
+            transform.position = new Vector3(transform.position.x - lastShakeOffset.x + v2.x, transform.position.y - lastShakeOffset.y + v2.y, transform.position.z);
+            lastShakeOffset = v2;
             ShakeTimer -= Time.deltaTime;
         }
         else if (lastShakeTimer != 0f)
         {
+            transform.position = new Vector3(transform.position.x - lastShakeOffset.x, transform.position.y - lastShakeOffset.y, transform.position.z);
+            lastShakeOffset = Vector2.zero;
             Rewired.ReInput.players.GetPlayer(0).SetVibration(0, 0f);
             Rewired.ReInput.players.GetPlayer(1).SetVibration(0, 0f);
             if (_menuLogic.isPaused == false)
