@@ -625,6 +625,8 @@ public class SuperCopLogic : MonoBehaviour
             PanicMode = false;
             gameObject.GetComponent<FlashWhite>().enabled = false;
             transform.parent = null;
+            enemyStates = EnemyStates.Death;
+            ActivateDeath();
         }
     }
 
