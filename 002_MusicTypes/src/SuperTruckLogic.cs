@@ -163,10 +163,10 @@ public class SuperTruckLogic : MonoBehaviour
        vel = _rigidbody.velocity.x;
        velZ = _rigidbody.velocity.z;
 
-        // Even steps restart the sum and odd steps add to it, so the checks below see two steps of
+        // Odd steps restart the sum and even steps add to it, so the checks below see two steps of
         // acceleration. At fixedDeltaTime 0.02, two steps each gaining 2.2 in x give 110 + 110 =
         // 220, above the starting threshold of 200.
-        if (counter % 2 == 0)//only detect accel on every 2nd frame to smooth wheelies
+        if (counter % 2 != 0)//only detect accel on every 2nd frame to smooth wheelies
         {
             velTime = (vel - previousFrameVel) / Time.fixedDeltaTime;
             velZTime = (velZ - previousFrameVelZ) / Time.fixedDeltaTime;
