@@ -136,7 +136,7 @@ public class SystemTester : MonoBehaviour
         }
         if (GUI.Button (new Rect (SMALL_BUTTON_COLUMUN_8, BUTTON_ROW_1, SMALL_BUTTON_WIDTH, BUTTON_HEIGHT), "B>L08"))
         {
-            loadMusicManager.BridgeLoopPost (customShortFadeTimeFloat, 3, 10);
+            loadMusicManager.BridgeLoopPost (customShortFadeTimeFloat, 0, 10);
         }
 
         // SMALL BUTTONS ROW 2: B>LI01 to B>LI08 -- BridgeLoopImmediate() -- correspond with musicTracks set up in MusicManager
