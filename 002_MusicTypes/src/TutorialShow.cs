@@ -73,8 +73,8 @@ public class TutorialShow : MonoBehaviour
     {
         if (AlphaAmount < 0)
             AlphaAmount = 0;
-        else if (AlphaAmount > 255)
-            AlphaAmount = 255;
+        else if (AlphaAmount > 1)
+            AlphaAmount = 1;
     }
     void AlphaIncrease()
     {
