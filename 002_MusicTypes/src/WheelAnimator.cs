@@ -22,7 +22,7 @@ public class WheelAnimator : MonoBehaviour
     {
         // Alternates the two damaged sprites on each frame the wheel moved over 0.09 in x. Since
         // this is per frame, slow movement at high frame rates never flips.
-        if (Mathf.Abs(lastXValue - transform.position.x) > .09f)
+        if (blownUp && Mathf.Abs(lastXValue - transform.position.x) > .09f)
         {
             if (spriteFlipper)
             {
