@@ -228,9 +228,14 @@ namespace UnityEngine
 			return null;
 		}
 
+		/// <summary>Walks the children by index, reading the live list as Unity does, so a child detached during the
+		/// walk moves the later ones down a place and the next one is skipped.</summary>
 		public IEnumerator GetEnumerator()
 		{
-			return children.ToArray().GetEnumerator();
+			for (int i = 0; i < children.Count; i++)
+			{
+				yield return children[i];
+			}
 		}
 	}
 }
