@@ -128,7 +128,9 @@ public class CopBehavior:MonoBehaviour
         Transform t;
         // Children picked up while alive are detached; the sprite, shadow and blood emitter stay
         // as part of the cop.
-        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(transform);
+        var childList = new Transform[transform.childCount];
+        for (int i = 0; i < childList.Length; i++) childList[i] = transform.GetChild(i);
+        IEnumerator enumerator = childList.GetEnumerator();
         while (enumerator.MoveNext())
         {
             t = (Transform) RuntimeServices.Coerce(
@@ -137,8 +139,7 @@ public class CopBehavior:MonoBehaviour
                 || (t == shadow.transform)
                 || (t == bloodPs.transform)) continue;
             t.parent = ((Transform) null);
-            // The enumerator is refreshed after each reparent so the walk goes on over the changed
-            // child list.
+            // The walk goes over a copy of the child list, so a reparent skips no child.
             UnityRuntimeServices.Update(enumerator, t);
         }
         
@@ -610,7 +611,9 @@ public class CopBehavior:MonoBehaviour
         DecalDrawer.instance.Add(
             "ash", transform.position, Vector3.forward);
         Transform child;
-        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(transform);
+        var childList = new Transform[transform.childCount];
+        for (int i = 0; i < childList.Length; i++) childList[i] = transform.GetChild(i);
+        IEnumerator enumerator = childList.GetEnumerator();
         while (enumerator.MoveNext())
         {
             child
