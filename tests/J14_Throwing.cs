@@ -63,4 +63,17 @@ public class J14_Throwing : CrowdLevelTest
 		Assert.Equal(-1, Ammo("Snowball"));
 		Assert.Equal("∞", Get<UnityEngine.UI.Text>("AmmoText").text);
 	}
+
+	[Fact]
+	public void J14_HoldingFireChargesTheNextPunchIntoAnUppercut()
+	{
+		Load(Level);
+		FollowLeader leader = CrowdManager.followLeader1;
+		InputDevice.Hold("Fire1", 30);
+		Engine.Step(30);
+		Assert.NotEqual(2f, leader.currentCombo);
+		InputDevice.Hold("Fire1", 45);
+		Engine.Step(45);
+		Assert.Equal(2f, leader.currentCombo);
+	}
 }
