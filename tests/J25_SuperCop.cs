@@ -53,5 +53,7 @@ public class J25_SuperCop : LevelTest
 		Engine.Run(0.3f);
 		Assert.True(cop.GetComponent<SuperCopLogic>().IsDead);
 		Assert.Contains("IsDead", anim.triggers);
+		// Death comes in the recovery after the hit, and the body stops colliding.
+		Assert.False(cop.GetComponent<CapsuleCollider>().enabled);
 	}
 }
