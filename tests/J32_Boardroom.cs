@@ -45,6 +45,7 @@ public class J32_Boardroom : TestBase
 				hands[i].OffScreenNode = Make("Off Screen").transform;
 				hands[i].MetalGibs = new[] { Prefab("Gib", typeof(Rigidbody)) };
 				hands[i].Explosion = boss.BigExplosion;
+				hands[i].explosion = Prefab("Hit");
 				hands[i].Health = 10;
 			}
 			hands[0].otherHand = hands[1];
@@ -61,6 +62,15 @@ public class J32_Boardroom : TestBase
 		Assert.False(boss.Hand1.activeSelf);
 		Engine.Run(4.1f);
 		Assert.True(boss.Hand1.activeSelf && boss.Hand2.activeSelf);
+
+		// A player projectile that reaches a hand takes 5 off it.
+		GameObject brick = Put("Brick", hands[0].transform.position, null, "player_projectile", typeof(BoxCollider), typeof(Rigidbody));
+		brick.GetComponent<Rigidbody>().isKinematic = true;
+		brick.GetComponent<BoxCollider>().isTrigger = true;
+		Engine.Step();
+		brick.SetActive(false);
+		Assert.Equal(5, hands[0].Health);
+		Engine.Run(1.2f);
 
 		boss.Hand1.SendMessage("AttackHit", 30);
 		Engine.Run(1.2f);
