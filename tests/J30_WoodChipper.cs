@@ -63,4 +63,29 @@ public class J30_WoodChipper : TestBase
 		Assert.Equal(x, chipper.transform.position.x);
 		Assert.Empty(Object.FindObjectsOfType<GacyGangScript>());
 	}
+
+	[Fact]
+	public void J30_AnIdleGangLeaderWalksUpOnceThePlayerComesInRange()
+	{
+		GameObject flag = null;
+		GacyGangScript leader = null;
+		Engine.Build(() =>
+		{
+			Menu();
+			flag = Put("Player Flag", new Vector3(-20, 0, 0), null, "LeaderFlag");
+			GameObject gacy = Put("Gacy", Vector3.zero, null, "GacyLeader", typeof(Animator), typeof(AudioSource), typeof(GacyGangScript));
+			Put("Flag", gacy.transform.position, gacy.transform);
+			leader = gacy.GetComponent<GacyGangScript>();
+			leader.XRange = 12;
+			leader.Speed = 1.5f;
+			leader.Health = 10;
+			leader.Clips = new AudioClip[3];
+		});
+		// Out of range the leader stands still; in range it walks up to the player.
+		Engine.Run(0.5f);
+		Assert.Equal(0f, leader.transform.position.x);
+		flag.transform.position = new Vector3(-8, 0, 0);
+		Engine.Run(1f);
+		Assert.True(leader.transform.position.x < -0.5f, "at " + leader.transform.position);
+	}
 }
