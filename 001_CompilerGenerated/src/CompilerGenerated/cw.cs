@@ -1,6 +1,0 @@
-namespace CompilerGenerated {
-/// <summary>
-/// A callback that takes no arguments; cy adapts it to a tk2d animation event handler.
-/// </summary>
-internal delegate void cw();
-}
