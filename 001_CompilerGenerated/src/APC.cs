@@ -83,11 +83,11 @@ public class APC : MonoBehaviour
     public virtual void Start()
     {
         _rigidbody = (Rigidbody)GetComponent(typeof(Rigidbody));
-        _fwRigidbody = (Rigidbody)((Component)frontWheel).gameObject.GetComponent(typeof(Rigidbody));
-        _rwRigidbody = (Rigidbody)((Component)rearWheel).gameObject.GetComponent(typeof(Rigidbody));
+        _fwRigidbody = (Rigidbody)frontWheel.gameObject.GetComponent(typeof(Rigidbody));
+        _rwRigidbody = (Rigidbody)rearWheel.gameObject.GetComponent(typeof(Rigidbody));
         cameraMan = GameObject.FindGameObjectWithTag("Cameraman");
         // A nonzero _TimeToStop forces braking after that delay, however far the target still is.
-        if ((float)_TimeToStop != 0)
+        if (_TimeToStop != 0)
             Invoke("ReachTarget", _TimeToStop);
     }
 
@@ -95,7 +95,7 @@ public class APC : MonoBehaviour
     {
         BarsProgress barsProgress = (BarsProgress)GetComponent(typeof(BarsProgress));
         // A stopped vehicle gets no BarsProgress.
-        if ((UnityEngine.Object)barsProgress == (UnityEngine.Object)null && !stopped)
+        if (barsProgress == null && !stopped)
             gameObject.AddComponent(typeof(BarsProgress));
         // Only re-enables broadcast Reset, for example when the object is reused; the first enable
         // is skipped.
@@ -104,8 +104,8 @@ public class APC : MonoBehaviour
         hasAwoken = true;
         // Rigidbodies are fetched here too because OnEnable runs before Start.
         _rigidbody = (Rigidbody)GetComponent(typeof(Rigidbody));
-        _fwRigidbody = (Rigidbody)((Component)frontWheel).gameObject.GetComponent(typeof(Rigidbody));
-        _rwRigidbody = (Rigidbody)((Component)rearWheel).gameObject.GetComponent(typeof(Rigidbody));
+        _fwRigidbody = (Rigidbody)frontWheel.gameObject.GetComponent(typeof(Rigidbody));
+        _rwRigidbody = (Rigidbody)rearWheel.gameObject.GetComponent(typeof(Rigidbody));
     }
 
     public virtual void EnemySighted(Transform t)
@@ -114,32 +114,32 @@ public class APC : MonoBehaviour
 
     public virtual void Update()
     {
-        if (!totallyStopped && (double)_rigidbody.velocity.magnitude >= 0.100000001490116)
+        if (!totallyStopped && _rigidbody.velocity.magnitude >= 0.1f)
         {
             // The sweep covers exactly this frame's travel ahead. Hits on the vehicle's own
             // children (the wheels) are skipped.
-            if (_rigidbody.SweepTest(((Component)this).transform.localScale.x * -Vector3.right, out hit, _rigidbody.velocity.magnitude * Time.deltaTime) && (UnityEngine.Object)((Component)hit.transform).transform.parent != (UnityEngine.Object)((Component)this).transform)
+            if (_rigidbody.SweepTest(transform.localScale.x * -Vector3.right, out hit, _rigidbody.velocity.magnitude * Time.deltaTime) && hit.transform.parent != transform)
             {
-                dmg = (Damageable)((Component)hit.collider).gameObject.GetComponent(typeof(Damageable));
-                if ((UnityEngine.Object)hit.collider.attachedRigidbody != (UnityEngine.Object)null)
+                dmg = (Damageable)hit.collider.gameObject.GetComponent(typeof(Damageable));
+                if (hit.collider.attachedRigidbody != null)
                 {
-                    hit.collider.attachedRigidbody.AddForce(Vector3.up * 2f + Vector3.forward * Convert.ToSingle((double)UnityEngine.Random.Range(-2f, 2f)), ForceMode.VelocityChange);
-                    if ((UnityEngine.Object)dmg != (UnityEngine.Object)null)
+                    hit.collider.attachedRigidbody.AddForce(Vector3.up * 2f + Vector3.forward * UnityEngine.Random.Range(-2f, 2f), ForceMode.VelocityChange);
+                    if (dmg != null)
                     {
                         // The first roll is positive about half the time (uppercut). Otherwise a
                         // second roll splits the rest evenly, so bomb and wrench each come up
                         // about a quarter of the time.
-                        if ((double)UnityEngine.Random.Range(-2f, 2f) > 0.0)
+                        if (UnityEngine.Random.Range(-2f, 2f) > 0)
                         {
-                            ((Component)hit.collider).gameObject.BroadcastMessage("TypeHit", (object)"uppercut", SendMessageOptions.DontRequireReceiver);
+                            hit.collider.gameObject.BroadcastMessage("TypeHit", "uppercut", SendMessageOptions.DontRequireReceiver);
                         }
-                        else if ((double)UnityEngine.Random.Range(-2f, 2f) > 0.0)
+                        else if (UnityEngine.Random.Range(-2f, 2f) > 0)
                         {
-                            ((Component)hit.collider).gameObject.BroadcastMessage("TypeHit", (object)"bomb", SendMessageOptions.DontRequireReceiver);
+                            hit.collider.gameObject.BroadcastMessage("TypeHit", "bomb", SendMessageOptions.DontRequireReceiver);
                         }
                         else
                         {
-                            ((Component)hit.collider).gameObject.BroadcastMessage("TypeHit", (object)"wrench", SendMessageOptions.DontRequireReceiver);
+                            hit.collider.gameObject.BroadcastMessage("TypeHit", "wrench", SendMessageOptions.DontRequireReceiver);
                         }
                         // Ramming damage scales with speed: at the 15 units/s cap it is 150.
                         dmg.Damage(_rigidbody.velocity.magnitude * 10f);
@@ -163,22 +163,22 @@ public class APC : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        if (dead || (UnityEngine.Object)target == (UnityEngine.Object)null)
+        if (dead || target == null)
             return;
         if ((bool)reachedTarget)
         {
-            if (!totallyStopped && (double)Mathf.Abs((float)_rigidbody.velocity.x * (float)((Component)this).transform.localScale.x) > 1.0)
+            if (!totallyStopped && Mathf.Abs(_rigidbody.velocity.x * transform.localScale.x) > 1)
             {
                 // Each step moves velocity a fraction of 5 × fixedDeltaTime toward zero (0.1 at a
                 // 0.02 s step), until horizontal speed drops to 1 or below.
-                _rigidbody.velocity = Vector3.Lerp(_rigidbody.velocity, Vector3.zero, (float)(Time.fixedDeltaTime * 5f));
+                _rigidbody.velocity = Vector3.Lerp(_rigidbody.velocity, Vector3.zero, Time.fixedDeltaTime * 5f);
             }
             else
             {
                 if (!totallyStopped)
                 {
                     // The progress bar is removed 1 s after the full stop.
-                    Destroy((UnityEngine.Object)((Component)this).GetComponent(typeof(BarsProgress)), 1f);
+                    Destroy(GetComponent(typeof(BarsProgress)), 1f);
                     totallyStopped = true;
                 }
                 frontWheel.Stop();
@@ -189,12 +189,12 @@ public class APC : MonoBehaviour
                 stoppedCounter -= Time.fixedDeltaTime;
                 // The doors open once only: stopped latches, and stoppedCounter keeps counting
                 // down after the full stop.
-                if ((double)stoppedCounter <= 0.0 && !stopped && !_noEnemies)
+                if (stoppedCounter <= 0 && !stopped && !_noEnemies)
                 {
                     stopped = true;
                     // Rebuilds the pathfinding graph over the parked hull so spawned cops path
                     // around it.
-                    AstarPath.active.UpdateGraphs(((Collider)((Component)this).GetComponent(typeof(Collider))).bounds);
+                    AstarPath.active.UpdateGraphs(((Collider)GetComponent(typeof(Collider))).bounds);
                     body.Play("apc_body_open");
                     // SpitOutBadGuys clears this callback, so later animations on the body do not
                     // spawn more cops.
@@ -207,18 +207,18 @@ public class APC : MonoBehaviour
             // The stop point is 11 units to the right of the target. Braking sound starts once
             // that gap is within 25 physics steps of travel; at 10 units/s and a 0.02 s step that
             // is 10 × 0.02 × 25 = 5 units.
-            if ((double)Mathf.Abs((float)(((Component)this).transform.position.x - target.position.x - 11.0)) < (double)(Mathf.Abs((float)_rigidbody.velocity.x * (float)((Component)this).transform.localScale.x) * Time.fixedDeltaTime * 25f) && !_audio.isPlaying)
+            if (Mathf.Abs((float)(transform.position.x - target.position.x - 11.0)) < Mathf.Abs(_rigidbody.velocity.x * transform.localScale.x) * Time.fixedDeltaTime * 25f && !_audio.isPlaying)
             {
                 _audio.PlayOneShot(brakingSound);
             }
             // Drives on until the gap falls within 5 steps of travel (1 unit in the example
             // above); after that only braking runs.
-            if ((double)Mathf.Abs((float)(((Component)this).transform.position.x - target.position.x - 11.0)) >= (double)(Mathf.Abs((float)_rigidbody.velocity.x * (float)((Component)this).transform.localScale.x) * Time.fixedDeltaTime * 5f))
+            if (Mathf.Abs((float)(transform.position.x - target.position.x - 11.0)) >= Mathf.Abs(_rigidbody.velocity.x * transform.localScale.x) * Time.fixedDeltaTime * 5f)
             {
                 // Force is added only below 15 units/s, which caps cruising speed. The sign of
                 // localScale.x sets which way the vehicle drives.
-                if ((double)Mathf.Abs((float)_rigidbody.velocity.x * (float)((Component)this).transform.localScale.x) < 15.0)
-                    _rigidbody.AddForce(-((Component)this).transform.right * 5f * _speedMultiplier * ((Component)this).transform.localScale.x, ForceMode.VelocityChange);
+                if (Mathf.Abs(_rigidbody.velocity.x * transform.localScale.x) < 15)
+                    _rigidbody.AddForce(-transform.right * 5f * _speedMultiplier * transform.localScale.x, ForceMode.VelocityChange);
             }
             else
             {
@@ -242,7 +242,7 @@ public class APC : MonoBehaviour
                 // badGuys only sets the count. Each cop lands one unit in front of or behind the
                 // hull at random, plus an x offset. With 4 entries, half is 2, so the offsets are
                 // 0, 1.3, 0, 1.3.
-                _enemies = (SmartCopBehavior)PoolMaster.SpawnReference("Bad Guys", "SmartRiotCop", ((Component)this).transform.position + Mathf.Sign(UnityEngine.Random.Range(-1f, 1f)) * ((Component)this).transform.forward + new Vector3(numbers % Mathf.Max(1, badGuys.Length / 2) * 1.3f, 0.0f, 0.0f), Quaternion.identity).GetComponent(typeof(SmartCopBehavior));
+                _enemies = (SmartCopBehavior)PoolMaster.SpawnReference("Bad Guys", "SmartRiotCop", transform.position + Mathf.Sign(UnityEngine.Random.Range(-1f, 1f)) * transform.forward + new Vector3(numbers % Mathf.Max(1, badGuys.Length / 2) * 1.3f, 0.0f, 0.0f), Quaternion.identity).GetComponent(typeof(SmartCopBehavior));
                 if (_endless)
                 {
                     _enemies._endless = true;
@@ -272,17 +272,17 @@ public class APC : MonoBehaviour
 
         health -= amount;
         // Death needs health below zero; reaching exactly zero still leaves the vehicle alive.
-        if ((double)health < 0.0)
+        if (health < 0)
         {
             dead = true;
             _audio.PlayOneShot(explodeSound);
             BarsProgress barsProgress = (BarsProgress)GetComponent(typeof(BarsProgress));
-            if ((UnityEngine.Object)barsProgress != (UnityEngine.Object)null)
-                Destroy((UnityEngine.Object)barsProgress);
+            if (barsProgress != null)
+                Destroy(barsProgress);
             // Removing Damageable keeps hits from reaching a dead vehicle.
-            Destroy((UnityEngine.Object)((Component)this).GetComponent(typeof(Damageable)));
-            cameraMan.BroadcastMessage("Shake", (object)1f);
-            if ((UnityEngine.Object)_turret == (UnityEngine.Object)null)
+            Destroy(GetComponent(typeof(Damageable)));
+            cameraMan.BroadcastMessage("Shake", 1f);
+            if (_turret == null)
             {
                 body.Play("apc_body_dead");
             }
@@ -290,33 +290,33 @@ public class APC : MonoBehaviour
             {
                 _spriteRender.sprite = _wreckedSprite;
             }
-            _rigidbody.AddForce(((Component)this).transform.up * 8000f, ForceMode.Impulse);
-            _fwRigidbody.drag = (float) 0;
-            _rwRigidbody.drag = (float) 0;
+            _rigidbody.AddForce(transform.up * 8000f, ForceMode.Impulse);
+            _fwRigidbody.drag = 0;
+            _rwRigidbody.drag = 0;
             _fwRigidbody.isKinematic = false;
             _rwRigidbody.isKinematic = false;
-            Destroy((UnityEngine.Object)(Damageable)((Component)frontWheel).gameObject.GetComponent(typeof(Damageable)));
+            Destroy(frontWheel.gameObject.GetComponent(typeof(Damageable)));
             // The wheel is freed from its joint and no longer collides with the hull, so the
             // explosion force throws it clear.
-            Destroy((UnityEngine.Object)(SpringJoint)((Component)frontWheel).gameObject.GetComponent(typeof(SpringJoint)));
-            Physics.IgnoreCollision((Collider)((Component)frontWheel).GetComponent(typeof(Collider)), (Collider)((Component)this).GetComponent(typeof(Collider)), true);
-            _fwRigidbody.AddExplosionForce((float) 12000, ((Component)this).transform.position, (float) 2.100000);
-            ((Component)frontWheel).gameObject.AddComponent(typeof(DestructedWheel));
-            ((Component)frontWheel).transform.parent = (Transform) null;
+            Destroy(frontWheel.gameObject.GetComponent(typeof(SpringJoint)));
+            Physics.IgnoreCollision((Collider)frontWheel.GetComponent(typeof(Collider)), (Collider)GetComponent(typeof(Collider)), true);
+            _fwRigidbody.AddExplosionForce(12000, transform.position, 2.1f);
+            frontWheel.gameObject.AddComponent(typeof(DestructedWheel));
+            frontWheel.transform.parent = null;
             int i = 0;
             GameObject go = null;
             for (i = 0; i < 5; i++)
             {
-                go = PoolMaster.SpawnReference("Explosions", "isoSplodeC", (Vector3)((Component)this).transform.position + UnityEngine.Random.onUnitSphere);
-                if ((UnityEngine.Object)go != (UnityEngine.Object)null)
-                    go.transform.parent = ((Component)this).transform;
+                go = PoolMaster.SpawnReference("Explosions", "isoSplodeC", transform.position + UnityEngine.Random.onUnitSphere);
+                if (go != null)
+                    go.transform.parent = transform;
             }
-            Destroy((UnityEngine.Object)(Damageable)((Component)rearWheel).gameObject.GetComponent(typeof(Damageable)));
-            Destroy((UnityEngine.Object)(SpringJoint)((Component)rearWheel).gameObject.GetComponent(typeof(SpringJoint)));
-            Physics.IgnoreCollision((Collider)((Component)rearWheel).GetComponent(typeof(Collider)), (Collider)((Component)this).GetComponent(typeof(Collider)), true);
-            _rwRigidbody.AddExplosionForce((float) 12000, ((Component)this).transform.position, (float) 2.100000);
-            ((Component)rearWheel).gameObject.AddComponent(typeof(DestructedWheel));
-            ((Component)rearWheel).transform.parent = (Transform) null;
+            Destroy(rearWheel.gameObject.GetComponent(typeof(Damageable)));
+            Destroy(rearWheel.gameObject.GetComponent(typeof(SpringJoint)));
+            Physics.IgnoreCollision((Collider)rearWheel.GetComponent(typeof(Collider)), (Collider)GetComponent(typeof(Collider)), true);
+            _rwRigidbody.AddExplosionForce(12000, transform.position, 2.1f);
+            rearWheel.gameObject.AddComponent(typeof(DestructedWheel));
+            rearWheel.transform.parent = null;
             if (_endless)
             {
                 // Range with ints excludes 11, so values 8–10 give the special pickup 3 times in
@@ -324,11 +324,11 @@ public class APC : MonoBehaviour
                 int _chancePickup = UnityEngine.Random.Range(0, 11);
                 if (_chancePickup >= 8)
                 {
-                    Instantiate(_ammoPickup, new Vector3((float)((Component)this).transform.position.x - 3f, ((Component)this).transform.position.y, ((Component)this).transform.position.z), Quaternion.identity);
+                    Instantiate(_ammoPickup, new Vector3(transform.position.x - 3f, transform.position.y, transform.position.z), Quaternion.identity);
                 }
                 else
                 {
-                    Instantiate(_regularAmmoPickup, new Vector3((float)((Component)this).transform.position.x - 3f, ((Component)this).transform.position.y, ((Component)this).transform.position.z), Quaternion.identity);
+                    Instantiate(_regularAmmoPickup, new Vector3(transform.position.x - 3f, transform.position.y, transform.position.z), Quaternion.identity);
                 }
                 _frontWheelObject.SetActive(false);
                 _rearWheelObject.SetActive(false);
@@ -339,12 +339,12 @@ public class APC : MonoBehaviour
                     _turret.SetActive(false);
                 }
                 // Only in endless mode is the wreck removed, 3 s after death.
-                Destroy((UnityEngine.Object)gameObject, 3f);
+                Destroy(gameObject, 3f);
             }
         }
         // The flash also runs on the killing blow. Turreted vehicles never flash. The extra 0.1 s
         // keeps back-to-back hits from restarting it at once.
-        if (flashing == false && (UnityEngine.Object)_turret == (UnityEngine.Object)null) {
+        if (flashing == false && _turret == null) {
             flashing = true;
             body.Sprite.color = new Color(1f, 0.6f, 0.6f, 1f);
             frontWheel.Sprite.color = new Color(1f, 0.6f, 0.6f, 1f);
