@@ -384,15 +384,15 @@ public class CrowdManager : MonoBehaviour
 		transitioning = true;
 		// The static target is re-rolled every frame, so the picture flickers between 0.3 and 1
 		// instead of settling.
-		tvFilter.staticMagnetude = Mathf.Lerp((float)tvFilter.staticMagnetude, (float)UnityEngine.Random.Range((float)0.3f, (float)1f), (float)(Time.deltaTime * 5));
-		tvFilter.noiseMagnetude = Mathf.Lerp((float)tvFilter.noiseMagnetude, (float)1, (float)(Time.deltaTime * 15f));
+		tvFilter.staticMagnetude = Mathf.Lerp(tvFilter.staticMagnetude, UnityEngine.Random.Range(0.3f, 1f), Time.deltaTime * 5);
+		tvFilter.noiseMagnetude = Mathf.Lerp(tvFilter.noiseMagnetude, 1, Time.deltaTime * 15f);
 	}
 	
 	public void EndTransition()
 	{
 		// Eases both effects back to 0. Update calls this every frame when not transitioning.
-		tvFilter.staticMagnetude = Mathf.Lerp((float)tvFilter.staticMagnetude, (float)0, (float)(Time.deltaTime * 5));
-		tvFilter.noiseMagnetude = Mathf.Lerp((float)tvFilter.noiseMagnetude, (float)0, (float)(Time.deltaTime * 15f));
+		tvFilter.staticMagnetude = Mathf.Lerp(tvFilter.staticMagnetude, 0, Time.deltaTime * 5);
+		tvFilter.noiseMagnetude = Mathf.Lerp(tvFilter.noiseMagnetude, 0, Time.deltaTime * 15f);
 	}
 	
 	public static CrowdManager instance()
