@@ -1008,8 +1008,8 @@ public class CrowdManager : MonoBehaviour
 		changeTimer -= Time.deltaTime;
 		changeTimer2 -= Time.deltaTime;
 		// The cover is 0 wide at full health and 1 at zero health.
-		player1HealthCover.localScale = new Vector3( (1 - followLeader1.health / followLeader1.maxHealth), (float)1, (float)1 );
-		player2HealthCover.localScale = new Vector3( (1 - followLeader2.health / followLeader2.maxHealth), (float)1, (float)1 );
+		player1HealthCover.localScale = new Vector3( (1 - followLeader1.health / followLeader1.maxHealth), 1, 1 );
+		player2HealthCover.localScale = new Vector3( (1 - followLeader2.health / followLeader2.maxHealth), 1, 1 );
 		if ( transitioning )
 		{
 			Transition();

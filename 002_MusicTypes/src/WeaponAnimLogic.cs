@@ -192,7 +192,7 @@ public class WeaponAnimLogic : MonoBehaviour
                 // Layer 13 takes a flat 50, sent as an int, on top of the distance damage.
                 if (hitColliders[i].gameObject.layer == 13)
                 {
-                    hitColliders[i].BroadcastMessage("AttackHit", (int)50, SendMessageOptions.DontRequireReceiver);
+                    hitColliders[i].BroadcastMessage("AttackHit", 50, SendMessageOptions.DontRequireReceiver);
                 }
             }
 
