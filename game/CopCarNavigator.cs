@@ -251,7 +251,6 @@ public class CopCarNavigator : MonoBehaviour
 				path = p;
 				// A new path restarts from its first waypoint.
 				currentIndex = 0;
-				seeking = false;
 			}
 		}
 
