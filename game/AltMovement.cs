@@ -48,7 +48,7 @@ public class AltMovement : MonoBehaviour
     public bool atControls;
     public Vector3 targetPos;
 
-    public AltMovement()
+    public virtual void Awake()
     {
         _aspect = Screen.width * 1f / Screen.height;
         w_2 = Screen.width / 2f;
