@@ -318,10 +318,15 @@ public class CrowdManager : MonoBehaviour
 	}
  
 	/// <summary>
-	/// Drops static references so the next scene does not keep pointing at destroyed objects.
+	/// Drops static references so the next scene does not keep pointing at destroyed objects. A
+	/// duplicate that Awake destroyed leaves the live manager's references alone.
 	/// </summary>
 	public void OnDestroy()
 	{
+		if (_instance != this)
+		{
+			return;
+		}
 		PoolMaster.Die();
 		currentLeader = null;
 		currentLeader1 = null;

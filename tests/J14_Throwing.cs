@@ -76,4 +76,16 @@ public class J14_Throwing : CrowdLevelTest
 		Engine.Step(45);
 		Assert.Equal(2f, leader.currentCombo);
 	}
+
+	[Fact]
+	public void J14_ASecondCrowdManagerIsDroppedAndTheLiveOneKeepsThrowing()
+	{
+		Load(Level);
+		CrowdManager live = CrowdManager.instance();
+		new GameObject("Second Crowd", typeof(CrowdManager));
+		Engine.Step();
+		Assert.Same(live, CrowdManager.instance());
+		Assert.Equal("Brick", CrowdManager.selectedWeapon);
+		Assert.NotNull(Throw("Brick"));
+	}
 }
