@@ -53,7 +53,7 @@ public class PlayerVisibilityScript : MonoBehaviour
     IEnumerator StartingBlink(float Seconds)
     {
         // Shows the markers and schedules their hiding after SecondsTillDissappear. Clearing
-        // InitialHasStopped lets Update run again.
+        // InitialHasStopped holds Update until that hiding.
         yield return new WaitForSeconds(Seconds);
         TurnOnVisibility();
         Invoke("TurnOffVisibility", SecondsTillDissappear);
@@ -63,9 +63,9 @@ public class PlayerVisibilityScript : MonoBehaviour
     }
     void Update()
     {
-        // TurnOffVisibility sets InitialHasStopped, so Update stops once the markers are hidden
-        // and resumes only after StartingBlink runs again.
-        if (InitialHasStopped)
+        // TurnOffVisibility sets InitialHasStopped, so Update waits while a blink shows the markers
+        // and runs the stillness timer once they are hidden.
+        if (!InitialHasStopped)
         {
             return;
         }

@@ -52,4 +52,30 @@ public class J12_LeaderControls : CrowdLevelTest
 		Assert.Equal(leader.position.x - 7f, reticle.position.x, 1);
 		Assert.Equal(-1f, leader.localScale.x);
 	}
+
+	[Fact]
+	public void J12_InATwoPlayerGameTheLeadersMarkersBlinkThenShowWhenHeStandsStill()
+	{
+		Load(Level, 2);
+		Transform leader = CrowdManager.currentLeader1;
+		PlayerVisibilityScript markers = null;
+		Engine.Build(() =>
+		{
+			// Two levels below the leader, as the script looks for its player there.
+			Transform holder = Put("Marker Holder", leader.position, leader).transform;
+			GameObject marker = Put("Markers", leader.position, holder, "Untagged", typeof(Animator), typeof(PlayerVisibilityScript));
+			markers = marker.GetComponent<PlayerVisibilityScript>();
+			markers.PlayerNumber = 1;
+			markers.SecondsTillDissappear = 1f;
+			markers.SecondsToAppear = 0.5f;
+			markers.Children = new[] { Put("P1", leader.position, marker.transform, "Untagged", typeof(SpriteRenderer)), Put("Arrow", leader.position, marker.transform, "Untagged", typeof(SpriteRenderer)) };
+		});
+		Engine.Step();
+		Assert.True(markers.Children[0].activeSelf);
+		Engine.Run(1.2f);
+		Assert.False(markers.Children[0].activeSelf);
+		Engine.Run(0.5f);
+		Assert.True(markers.Children[0].activeSelf);
+		Assert.True(markers.Children[1].activeSelf);
+	}
 }
