@@ -146,7 +146,8 @@ public class followPlayer : MonoBehaviour
 			AstarPath.active.UpdateGraphs(modified, 0.5f);
 		}
 
-		Vector3 pos2 = new Vector3();
+		// While holdXStill the camera keeps its own x.
+		Vector3 pos2 = transform.position;
 		
 		if(!holdXStill)
 			pos2.x = Mathf.Lerp(transform.position.x,referencePos.x, Time.deltaTime * cameraSpeed * 0.5f  / Time.timeScale);
@@ -179,7 +180,7 @@ public class followPlayer : MonoBehaviour
 				    (transform.localPosition.x > 110.7f && transform.localPosition.x < 196.89f))
 				{
 					elevatorMusicOn = false;
-					musicBox.ElevatorMusic();
+					musicBox.HallwayMusic();
 				}
 			}
 			else
@@ -189,7 +190,7 @@ public class followPlayer : MonoBehaviour
 				    || (transform.localPosition.x > 198.2f))
 				{
 					elevatorMusicOn = true;
-					musicBox.HallwayMusic();
+					musicBox.ElevatorMusic();
 				}
 			}
 		}

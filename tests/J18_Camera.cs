@@ -21,4 +21,23 @@ public class J18_Camera : CrowdLevelTest
 		Assert.True(Rewired.ReInput.players.GetPlayer(0).GetVibration(0) > 0f);
 		Assert.NotEqual(Vector3.zero, GameObject.Find("Main Camera").transform.localPosition);
 	}
+
+	[Fact]
+	public void J18_TheCameraPlaysElevatorMusicInTheElevatorAndKeepsItsXWhenHeld()
+	{
+		// The elevator option: x -0.29 to 10.3 is the first elevator, past 11.6 the hallway.
+		Load(Level, 1, () => Get<followPlayer>("Cameraman").elevator = true);
+		followPlayer follow = Get<followPlayer>("Cameraman");
+		MusicBox music = Get<MusicBox>("MusicBox");
+		Assert.True(follow.elevatorMusicOn);
+		Assert.Equal(0, music.currentTrack);
+		Walk(1f, 4f);
+		Assert.False(follow.elevatorMusicOn);
+		Assert.Equal(1, music.currentTrack);
+
+		follow.holdXStill = true;
+		float x = follow.transform.position.x;
+		Walk(-1f, 1f);
+		Assert.Equal(x, follow.transform.position.x);
+	}
 }
